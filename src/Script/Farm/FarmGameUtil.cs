@@ -1,0 +1,41 @@
+using loginServer.farm.s2c;
+
+namespace ElmeTia.Farm {
+    public class FarmGameUtil {
+
+        /// <summary>
+        /// Assumes expList is sorted by ascending maxExp: the first entry whose maxExp exceeds exp
+        /// wins. Past the last entry, or with an empty list, level 1 is returned.
+        /// </summary>
+        static public int GetLvByExp(int exp, FarmConfig farmConfig) {
+            for (int n = 0; n < farmConfig.expList.Count; n++) {
+                if (farmConfig.expList[n].maxExp > exp) {
+                    return farmConfig.expList[n].level;
+                }
+            }
+            return 1;
+        }
+
+        /// <summary>
+        /// Same scan as GetLvByExp, but returns null instead of a level when exp reaches or passes
+        /// every maxExp.
+        /// </summary>
+        static public Exp GetMessageExpByExp(int exp, FarmConfig farmConfig) {
+            for (int n = 0; n < farmConfig.expList.Count; n++) {
+                if (farmConfig.expList[n].maxExp > exp) {
+                    return farmConfig.expList[n];
+                }
+            }
+            return null;
+        }
+
+        static public Exp GetMessageExpByLv(int lv, FarmConfig farmConfig) {
+            for (int n = 0; n < farmConfig.expList.Count; n++) {
+                if (farmConfig.expList[n].level == lv) {
+                    return farmConfig.expList[n];
+                }
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using ProtoBuf;
+
+namespace loginServer.account.c2s
+{
+  /// <summary>
+  /// Empty request: the message type alone asks for the nickname list.
+  /// </summary>
+  [Serializable, ProtoContract(Name=@"GetNicknameList")]
+  public class GetNicknameList : IExtensible
+  {
+    /// <summary>
+    /// Keeps unknown fields from newer senders.
+    /// </summary>
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

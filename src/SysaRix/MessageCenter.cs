@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 
 namespace SysaRix
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 
 namespace SysaRix
 {

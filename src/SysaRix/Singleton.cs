@@ -1,4 +1,4 @@
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 
 namespace SysaRix
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using SysaRix.JalriVio;
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 using ElmeTia.NetWork;
 using ElmeTia.Services;
 using ElmeTia.ConfigData;

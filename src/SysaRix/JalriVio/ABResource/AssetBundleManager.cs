@@ -1,4 +1,4 @@
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 using System;
 using System.Collections;
 using System.Collections.Generic;

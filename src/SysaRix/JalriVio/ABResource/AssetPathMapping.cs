@@ -1,5 +1,5 @@
-using SysaRix.BrareRix;
-using SysaRix.LorviNor.Utils;
+using SysaRix.EG_Debuger;
+using SysaRix.EG_Core.Utils;
 using System.Collections.Generic;
 
 namespace SysaRix.JalriVio.ABResource {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using SysaRix.JalriVio.UI;
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 
 namespace SysaRix.JalriVio.CamSize
 {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using SysaRix.JalriVio.UI;
 using SysaRix.JalriVio.ABResource;
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 
 namespace SysaRix.JalriVio.RecyclablePool
 {

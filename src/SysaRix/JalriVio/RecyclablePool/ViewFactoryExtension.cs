@@ -1,4 +1,4 @@
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 using SysaRix.JalriVio.ABResource;
 using SysaRix.JalriVio.UI;
 using System;

@@ -1,4 +1,4 @@
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 using UnityEngine;
 
 namespace SysaRix.JalriVio.TestToolCmpt

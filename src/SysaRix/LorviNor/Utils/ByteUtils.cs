@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace SysaRix.LorviNor.Utils {
+namespace SysaRix.EG_Core.Utils {
 	class ByteUtils {
 
         /// <summary>

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 
-namespace SysaRix.LorviNor.Utils {
+namespace SysaRix.EG_Core.Utils {
 	public class FileUtils
 	{
         /// <summary>

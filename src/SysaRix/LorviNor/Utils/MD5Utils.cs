@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using System.Security.Cryptography;
 
-namespace SysaRix.LorviNor.Utils {
+namespace SysaRix.EG_Core.Utils {
 	public class MD5Utils
 	{
         public static string MD5Encrypt(string strText)

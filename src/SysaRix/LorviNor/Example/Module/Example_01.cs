@@ -1,5 +1,5 @@
 using UnityEngine;
-using SysaRix.BrareRix;
+using SysaRix.EG_Debuger;
 using SysaRix.JalriVio;
 
 namespace SysaRix.LorviNor.Example.Module

@@ -93,17 +93,17 @@ namespace SysaRix
 
     public static class MessageCenterExtensions
     {
-        public static void PostTypeMessage(string msg, params object[] arg)
+        public static void PostTypeMessage(this string msg, params object[] arg)
         {
             MessageCenter.Instance.PostTypeMessage(msg, arg);
         }
 
-        public static void AddTypeObserver(string msg, MessageCenter.MessageAction actionDel)
+        public static void AddTypeObserver(this string msg, MessageCenter.MessageAction actionDel)
         {
             MessageCenter.Instance.AddTypeObserver(msg, actionDel);
         }
 
-        public static void RemoveTypeObserver(string msg, MessageCenter.MessageAction actionDel)
+        public static void RemoveTypeObserver(this string msg, MessageCenter.MessageAction actionDel)
         {
             MessageCenter.Instance.RemoveTypeObserver(msg, actionDel);
         }

@@ -1,7 +1,7 @@
 using System;
 using SysaRix.EG_Core.Utils;
 using UnityEngine;
-using SysaRix.EG_Unity.ABResource;
+using SysaRix.JalriVio.ABResource;
 namespace XLuaWay
 {
     public class ProtoBufXLuaManager

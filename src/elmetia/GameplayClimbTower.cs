@@ -133,7 +133,7 @@ namespace ElmeTia
             // with multi 3 adds 150.
             if (1 == finalCalc.result)
             {
-                m_HMGameCoreHandler.AddUserScore(Singleton<RoomContextManager>.Instance.MainUserInfo.chairID, finalCalc.score * finalCalc.multi);
+                m_HMGameCoreHandler.AddUserScore(Singleton<RoomContextManager>.Instance.MainUserInfo.chairID, (long)(finalCalc.score * finalCalc.multi + 0.5f));
             }
 
 		    if (null != m_gameMainPlayer)

@@ -6,7 +6,6 @@ using elmetia.c2s;
 using elmetia.s2c;
 using ElmeTia.Game;
 using ElmeTia.ClientServices;
-using LanbeRix;
 using ElmeTia.GlobalUI;
 
 namespace ElmeTia

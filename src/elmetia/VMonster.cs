@@ -1,3 +1,4 @@
+using SysaRix;
 using SysaRix.EG_Core.Utils;
 using SysaRix.EG_Unity.RecyclablePool;
 using ElmeTia.ClientServices;

@@ -49,7 +49,7 @@ namespace ElmeTia.Farm {
         public void OpenFarm(bool isSelfFarm, loginServer.farm.s2c.Farm farm, List<UserMonster> userMonsters) {
             m_isSelfFarm = isSelfFarm;
             m_state = EState.Normal;
-            EG_Debuger.DebugHelper.Log("isSelfFarm {0}", m_isSelfFarm);
+            SysaRix.EG_Debuger.DebugHelper.Log("isSelfFarm {0}", m_isSelfFarm);
             m_farmGameMap = BGManager.Instance.FarmGameMap.GetComponent<FarmGameMap>();
             Exp exp = FarmGameUtil.GetMessageExpByExp(farm.exp, m_farmConfig);
             if (null != exp) {

@@ -1,5 +1,4 @@
 using SysaRix;
-using SysaRix.EG_Unity.Network;
 using SysaRix.EG_Unity.UI;
 using DG.Tweening;
 using ElmeTia.ConfigData;

@@ -3,8 +3,6 @@ namespace ElmeTia.AndroidCommon
     using SysaRix.EG_Core.Utils;
     using SysaRix.EG_Debuger;
     using SysaRix.EG_Unity;
-    using SysaRix.EG_UnityUI;
-    using ElmeTia.AppTools.EventReport;
     using ElmeTia.ClientServices;
     using ElmeTia.ConfigData;
     using UnityEngine;

@@ -6,7 +6,6 @@ using ElmeTia.UI;
 
 using SysaRix;
 using SysaRix.EG_Unity.UI;
-using SysaRix.EG_Path;
 using SysaRix.EG_Debuger;
 
 using ElmeTia.ConfigData;

@@ -1,19 +1,8 @@
 using System;
 using SysaRix;
 using SysaRix.EG_Debuger;
-using SysaRix.Res_OHCache;
-using ElmeTia.Com;
 using ElmeTia.CommonData;
 using ElmeTia.ConfigData;
-using ElmeTia.CPlatform;
-using ElmeTia.GlobalData;
-using ElmeTia.LogFile;
-using ElmeTia.ProtobuffData;
-using ElmeTia.UIData;
-using ElmeTia.UIModel;
-using ElmeTia.UIModel.HomePage;
-using ElmeTia.OfflineResData;
-using ElmeTia.ResourceData;
 using UnityEngine;
 
 namespace ElmeTia.ClientServices

@@ -2,13 +2,7 @@ using System;
 using SysaRix;
 using SysaRix.EG_Debuger;
 using ElmeTia.ConfigData;
-using ElmeTia.ProtobuffData;
-using ElmeTia.UIModel;
-using ElmeTia.UIModel.HomePage;
-using ElmeTia.OfflineResData;
 using UnityEngine;
-using ElmeTia.LogFile;
-using ElmeTia.GlobalData;
 
 namespace ElmeTia.ClientServices
 {

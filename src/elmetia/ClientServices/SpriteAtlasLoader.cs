@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.U2D;
 using SysaRix;
-using SysaRix.EG_Unity.ABResource;
+using SysaRix.JalriVio.ABResource;
 
 namespace ElmeTia.ClientServices
 {
@@ -73,7 +73,7 @@ namespace ElmeTia.ClientServices
         {
             m_SAName2SAIDStrs.Clear();
             AssetBundleManager.Instance.AssetPathMapping.GetDictMapBySuffix("spriteatlas", m_SAName2SAIDStrs);
-            EG_Debuger.DebugHelper.Log("Init SpriteAtlasLoader");
+            SysaRix.EG_Debuger.DebugHelper.Log("Init SpriteAtlasLoader");
         }
 
         public void AddSAListener()

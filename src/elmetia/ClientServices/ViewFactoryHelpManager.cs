@@ -1,8 +1,6 @@
 using UnityEngine;
-using SysaRix.JalriVio;
+using SysaRix.EG_Unity;
 using SysaRix.EG_Debuger;
-using ElmeTia.NetWork;
-using ElmeTia.Services;
 using ElmeTia.ConfigData;
 namespace ElmeTia.ClientServices
 {
@@ -35,11 +33,11 @@ namespace ElmeTia.ClientServices
             {
                 // The second argument is the fallback path handed to InstanceView alongside the
                 // configured prefab path.
-                go = RecyclablePool.ViewFactory.InstanceView(hammerConfigData.PrefabPath, GlobalConfigDataManager.Instance.DefaultHammerPrefabPath);
+                go = SysaRix.EG_Unity.RecyclablePool.ViewFactory.InstanceView(hammerConfigData.PrefabPath, GlobalConfigDataManager.Instance.DefaultHammerPrefabPath);
             }
             else
             {
-                go = RecyclablePool.ViewFactory.InstanceView(GlobalConfigDataManager.Instance.DefaultHammerPrefabPath, GlobalConfigDataManager.Instance.DefaultHammerPrefabPath);
+                go = SysaRix.EG_Unity.RecyclablePool.ViewFactory.InstanceView(GlobalConfigDataManager.Instance.DefaultHammerPrefabPath, GlobalConfigDataManager.Instance.DefaultHammerPrefabPath);
                 DebugHelper.LogWarning("can't find hammerConfigData, KindID: {0}", hammerKindID);
             }
 
@@ -62,7 +60,7 @@ namespace ElmeTia.ClientServices
 
             // A null monsterConfigData here would throw, which is why the kind ID is replaced
             // before the lookup.
-            GameObject go = RecyclablePool.ViewFactory.InstanceView(monsterConfigData.PrefabPath, GlobalConfigDataManager.Instance.DefaultMonsterPrefabPath);
+            GameObject go = SysaRix.EG_Unity.RecyclablePool.ViewFactory.InstanceView(monsterConfigData.PrefabPath, GlobalConfigDataManager.Instance.DefaultMonsterPrefabPath);
             // The VMonster component on the prefab receives its config and scale straight away, so
             // every monster prefab must carry a VMonster.
             go.GetComponent<VMonster>().MonsterConfigData = monsterConfigData;
@@ -84,7 +82,7 @@ namespace ElmeTia.ClientServices
                 if (!string.IsNullOrEmpty(monsterConfigData.UIPrefabPath))
                 {
                     // The UI path serves as its own fallback, so no default UI prefab exists.
-                    ui = RecyclablePool.ViewFactory.InstanceView(monsterConfigData.UIPrefabPath, monsterConfigData.UIPrefabPath);
+                    ui = SysaRix.EG_Unity.RecyclablePool.ViewFactory.InstanceView(monsterConfigData.UIPrefabPath, monsterConfigData.UIPrefabPath);
                 }
             }
 

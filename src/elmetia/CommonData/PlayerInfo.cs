@@ -1,4 +1,3 @@
-using SysaRix.Pool;
 
 namespace ElmeTia.CommonData
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SysaRix.Pool;
 using gameServer.login.s2c;
 
 namespace ElmeTia.CommonData

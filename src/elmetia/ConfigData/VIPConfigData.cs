@@ -1,4 +1,3 @@
-using SysaRix.ConfigCfg;
 
 namespace ElmeTia.ConfigData
 {

@@ -95,7 +95,7 @@ namespace ElmeTia.Example
             }
 
             TextSmallInfo.text += "=POOL Info\n";
-            TextSmallInfo.text += RecyclablePool.ViewFactory.GetObjsCountInPool() + "\n";
+            TextSmallInfo.text += SysaRix.EG_Unity.RecyclablePool.ViewFactory.GetObjsCountInPool() + "\n";
             lastUpdatePoolInfoTime = 0;
         }
         private float lastUpdatePoolInfoTime;

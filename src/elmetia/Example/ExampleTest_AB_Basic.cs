@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using SysaRix.EG_Debuger;
-using SysaRix.EG_Unity.ABResource;
+using SysaRix.JalriVio.ABResource;
 using SysaRix.EG_Unity.RecyclablePool;
 using SysaRix;
 

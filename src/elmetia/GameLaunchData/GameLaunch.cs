@@ -9,7 +9,7 @@ using UnityEngine.Networking;
 
 using SysaRix;
 using SysaRix.EG_Core.Utils;
-using SysaRix.EG_Unity.ABResource;
+using SysaRix.JalriVio.ABResource;
 using SysaRix.EG_Debuger;
 using SysaRix.EG_Unity.UI;
 

@@ -2,11 +2,10 @@ using System;
 using UnityEngine;
 using SysaRix;
 using SysaRix.EG_Unity;
-using SysaRix.EG_Unity.Game.Video;
 using SysaRix.EG_Unity.RecyclablePool;
 using SysaRix.EG_Unity.UI;
 using ElmeTia.UI;
-using ElmeTia.UI.UIwidgetGetItems;
+using static ElmeTia.UI.UIwidgetGetItems;
 
 namespace ElmeTia.GlobalUI
 {

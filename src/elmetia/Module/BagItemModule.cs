@@ -4,7 +4,6 @@ using SysaRix.Codec;
 using ElmeTia.ClientServices;
 using loginServer.item.s2c;
 using ElmeTia.GlobalUI;
-using SysaRix.Mediums.MessageCenter;
 
 namespace ElmeTia.Module
 {

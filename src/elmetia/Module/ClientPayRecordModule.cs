@@ -1,5 +1,4 @@
 using SysaRix;
-using SysaRix.EG_Core.Define;
 using SysaRix.EG_Core.Utils;
 using SysaRix.EG_Debuger;
 using ElmeTia.ClientServices;

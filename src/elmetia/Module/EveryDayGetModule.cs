@@ -93,7 +93,7 @@ namespace ElmeTia.Module
             GetVIPModule().OnRsqDoVipScoreAwardEvent.RemoveListener(OnRsqGetVIPSalary);
             UIAPI.CloseDoingWaitMessage("AskGetVIPSalary");
 
-            if (DoVipScoreAward.RetCode.OK == doVipScoreAward.code)
+            if (DoVipScoreAward.RetCode.RC_OK == doVipScoreAward.code)
             {
                 UIAPI.ShowGetItems(new UIwidgetGetItems.ItemsInfo { ScoreCoin = doVipScoreAward.score });
             }

@@ -40,11 +40,11 @@ namespace ElmeTia.Module
         }
 
         /// <summary>
-        /// Only RetCode.OK counts as success. Every other code gets the same failure notice.
+        /// Only RetCode.RC_OK counts as success. Every other code gets the same failure notice.
         /// </summary>
         private void ShowRetCodeMessage(loginServer.exchange.s2c.PresentToScore.RetCode code)
         {
-            if (loginServer.exchange.s2c.PresentToScore.RetCode.OK == code)
+            if (loginServer.exchange.s2c.PresentToScore.RetCode.RC_OK == code)
             {
                 UIAPI.ShowNotifyMessage("设置成功");
                 return;

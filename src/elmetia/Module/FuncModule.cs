@@ -1,6 +1,4 @@
 using SysaRix.Codec;
-using SysaRix.Common.Http;
-using SysaRix.EG_Core.Net.WebClient;
 using SysaRix.EG_Unity;
 using SysaRix.EG_Unity.UI;
 using ElmeTia.ClientServices;
@@ -13,7 +11,6 @@ using SysaRix;
 using SysaRix.EG_Debuger;
 using gameServer.item.c2s;
 using gameServer.item.s2c;
-using ElmeTia.Game.UI;
 using ElmeTia.Utils;
 using UnityEngine.Events;
 

@@ -14,7 +14,6 @@ using SysaRix.EG_Debuger;
 using gameServer.item.c2s;
 using gameServer.item.s2c;
 using ElmeTia.Game;
-using ElmeTia.ResManagement;
 using ElmeTia.Utils;
 
 namespace ElmeTia.Module

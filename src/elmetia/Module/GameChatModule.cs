@@ -9,7 +9,6 @@ using gameServer.system.s2c;
 using ElmeTia.ClientServices;
 using ElmeTia.ConfigData;
 using ElmeTia.GlobalUI;
-using ElmeTia.ResManagement;
 using ElmeTia.UI;
 using ElmeTia.Utils;
 using System;

@@ -8,7 +8,6 @@ using ElmeTia.ClientServices;
 using ElmeTia.ConfigData;
 using ElmeTia.GlobalUI;
 using ElmeTia.Module.BasicGame;
-using ElmeTia.Module.ClimbTower;
 using ElmeTia.Utils;
 using loginServer.account.c2s;
 using loginServer.account.s2c;

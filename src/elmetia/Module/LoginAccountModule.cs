@@ -9,10 +9,7 @@ namespace ElmeTia.Module {
     using SysaRix.Codec;
     using SysaRix.EG_Core.Utils;
     using SysaRix.EG_Core;
-    using SysaRix.EG_DataStruct;
     using SysaRix.EG_Debuger;
-    using SysaRix.EG_DataStruct.Text;
-    using SysaRix.EG_DataStruct.math;
     using UnityEngine;
 
     /// <summary>

@@ -4,22 +4,15 @@ namespace ElmeTia.Module {
     using ElmeTia.ClientServices;
     using SysaRix;
     using SysaRix.EG_Unity.UI;
-    using SysaRix.EG_DataStruct.math;
     using SysaRix.Codec;
     using UnityEngine;
     using SysaRix.EG_Core.Utils;
     using loginServer.account.s2c;
     using ElmeTia.Utils;
     using ElmeTia.GlobalUI;
-    using SysaRix.EG_DataStruct;
-    using SysaRix.EG_DataStruct.Text;
     using ElmeTia.ConfigData;
     using SysaRix.EG_Debuger;
     using SysaRix.EG_Core;
-    using SysaRix.ConfigTable;
-    using SysaRix.EG_Core.TimerTask;
-    using SysaRix.EG_Unity.Resource;
-    using SysaRix.EG_Core.Update;
 
     /// <summary>
     /// Drives sign-in: obtains a platform session if needed, connects to the login server, sends
@@ -190,7 +183,7 @@ namespace ElmeTia.Module {
                 Singleton<LoginOnlineManager>.Instance.MainUserData.SetLoginSuccess(response.data);
             }
 
-            if (loginServer.login.s2c.Login.RetCode.RC_SUCCESS == response.code) {
+            if (loginServer.login.s2c.Login.RetCode.RC_OK == response.code) {
                 Singleton<LoginOnlineManager>.Instance.MainUserData.SetLoginSuccess(response.data);
             }
             else {

@@ -8,8 +8,6 @@ using ElmeTia.Utils;
 using ElmeTia.ConfigData;
 using SysaRix.Codec;
 using platformServer.login.c2s;
-using ElmeTia.GameLogic.GameData;
-using SysaRix.EGEvent;
 
 namespace ElmeTia.Module
 {

@@ -1,17 +1,12 @@
 using SysaRix;
 using SysaRix.Codec;
 using SysaRix.EG_Debuger;
-using SysaRix.EGEvent;
-using SysaRix.EGLua;
 using ElmeTia.ConfigData;
 using ElmeTia.ClientServices;
 using ElmeTia.Utils;
 using System.Collections.Generic;
-using ElmeTia.GameLogic.GameData;
 using UnityEngine;
 using XLua;
-using SysaRix.EG_Core.LuaScripting;
-using SysaRix.EG_Core.Network;
 using loginServer.ranking.c2s;
 using loginServer.ranking.s2c;
 

@@ -1,7 +1,6 @@
 using SysaRix;
 using SysaRix.Codec;
 using SysaRix.EG_Debuger;
-using SysaRix.UI;
 using ElmeTia.ClientServices;
 using ElmeTia.ConfigData;
 using ElmeTia.GlobalUI;

@@ -1,6 +1,5 @@
 using SysaRix;
 using SysaRix.Codec;
-using SysaRix.Common;
 using SysaRix.EG_Debuger;
 using SysaRix.EG_Unity.UI;
 using ElmeTia.ClientServices;

@@ -7,7 +7,6 @@ using ElmeTia.GlobalUI;
 using ElmeTia.Utils;
 using loginServer.exchange.c2s;
 using loginServer.exchange.s2c;
-using z2locale;
 namespace ElmeTia.Module
 {
     /// <summary>

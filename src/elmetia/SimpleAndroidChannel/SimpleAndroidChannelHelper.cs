@@ -7,7 +7,6 @@ namespace ElmeTia.SimpleAndroidChannel
     using SysaRix.EG_Unity;
     using ElmeTia;
     using ElmeTia.AndroidCommon;
-    using ElmeTia.AppTools.EventReport;
     using ElmeTia.ClientServices;
     using ElmeTia.ConfigData;
     using ElmeTia.GlobalUI;

@@ -2,7 +2,6 @@ using SysaRix;
 using SysaRix.EG_Debuger;
 using SysaRix.EG_Unity.UI;
 using ElmeTia.Module;
-using NetworkServices;
 using UnityEngine;
 using gameServer.tower.s2c;
 using ElmeTia.UI.ClimbTowerGame;

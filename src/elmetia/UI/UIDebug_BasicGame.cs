@@ -1,7 +1,4 @@
 using SysaRix;
-using SysaRix.EG_Protobuf.vendor;
-using SysaRix.EG_Unity.Values;
-using SysaRix.Model;
 
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,7 +4,6 @@ namespace ElmeTia.UI
     using SysaRix;
     using SysaRix.EG_Unity.UI;
     using ElmeTia.Module;
-    using ElmeTia.View;
     using System.Collections;
     using UnityEngine;
     using UnityEngine.UI;

@@ -5,11 +5,8 @@ namespace ElmeTia.UI
     using DragonBones;
     using SysaRix;
     using SysaRix.EG_Debuger;
-    using SysaRix.EG_Unity.Net;
     using SysaRix.EG_Unity.UI;
     using ElmeTia.Module;
-    using ElmeTia.View;
-    using Proto;
     using System.Collections;
     using System.Collections.Generic;
     using UnityEngine;

@@ -1,5 +1,4 @@
 using SysaRix;
-using SysaRix.EG_Core.Module;
 using ElmeTia.ClientServices;
 using ElmeTia.GlobalUI;
 using ElmeTia.Module;

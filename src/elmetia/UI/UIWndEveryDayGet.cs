@@ -3,7 +3,6 @@ using SysaRix;
 using SysaRix.EG_Unity.UI;
 using ElmeTia.Module;
 using ElmeTia.UI.BenefitScoreCoin;
-using ElmeTia.UI.SignAward;
 using UnityEngine;
 
 namespace ElmeTia.UI {

@@ -1,7 +1,5 @@
 using SysaRix;
 using SysaRix.EG_Unity.UI;
-using SysaRix.EG_Unity.Util;
-using SysaRix.EG_Unity.Animation;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using SysaRix;
-using SysaRix.JalriVio.UI;
+using SysaRix.EG_Unity.UI;
 using ElmeTia.ClientServices;
 using ElmeTia.UI.SimpleUserInfo;
 using ElmeTia.Utils;
@@ -174,7 +174,7 @@ namespace ElmeTia.UI
                 BtnSwitchYH.gameObject.SetActive(true);
                 m_storeModule.StoreState = uiState;
             }
-            BrareRix.DebugHelper.Log("UIWndStore, UIState: {0}", m_storeModule.StoreState.ToString()); 
+            SysaRix.EG_Debuger.DebugHelper.Log("UIWndStore, UIState: {0}", m_storeModule.StoreState.ToString()); 
 
 
             // Normal

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using SysaRix.JalriVio.UI;
+using SysaRix.EG_Unity.UI;
 using SysaRix;
 
 namespace ElmeTia.UI

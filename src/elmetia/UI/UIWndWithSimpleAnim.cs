@@ -1,6 +1,5 @@
 using SysaRix;
 using SysaRix.EG_Unity.UI;
-using SysaRix.EG_Unity.Util;
 using ElmeTia.ConfigData;
 using DG.Tweening;
 using UnityEngine;

@@ -38,6 +38,19 @@ namespace ElmeTia.UI
             m_btnEnter.onClick.AddListener(OnBtnEnter);
         }
 
+        /// <summary>How a level is drawn: locked, enterable (the next one) or cleared.</summary>
+        public enum ShowState
+        {
+            Normal = 0,
+            Play = 1,
+            Gray = 2,
+        }
+
+        public void SetData(int pSceneID, ShowState state)
+        {
+            SetData(pSceneID, (int)state);
+        }
+
         /// <summary>
         /// stateV follows m_stateV: 0 locked, 1 enterable, 2 cleared; any other value draws the
         /// locked sprite but still shows the number.

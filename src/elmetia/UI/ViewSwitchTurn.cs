@@ -3,11 +3,9 @@ using ElmeTia.Module;
 using ElmeTia.ConfigData;
 using ElmeTia.GlobalUI;
 using SysaRix;
-using loginServer.data;
 using UnityEngine;
 using SysaRix.EG_Unity;
 using SysaRix.EG_Unity.UI;
-using SysaRix.EG_Unity.UI.Element;
 using SysaRix.EG_Debuger;
 using DG.Tweening;
 

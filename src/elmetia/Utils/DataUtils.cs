@@ -1,7 +1,6 @@
 using SysaRix.EG_Debuger;
 using gameServer.login.s2c;
 using ElmeTia.CommonData;
-using protocol.room;
 using System.Collections.Generic;
 using System.Diagnostics;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ElmeTia.SystemSetting;
 
 using UnityEngine.Networking;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using SysaRix.EG_Unity.UI;
-using SysaRix.EG_Path;
 using SysaRix.EG_Debuger;
 
 namespace ElmeTia.Utils

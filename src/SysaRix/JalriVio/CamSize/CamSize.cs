@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SysaRix.JalriVio.UI;
+using SysaRix.EG_Unity.UI;
 using SysaRix.EG_Debuger;
 
 namespace SysaRix.JalriVio.CamSize

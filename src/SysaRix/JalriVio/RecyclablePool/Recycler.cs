@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace SysaRix.JalriVio.RecyclablePool
+namespace SysaRix.EG_Unity.RecyclablePool
 {
     /// <summary>
     /// Keeps idle objects in one stack per recycle type. The object pushed last is reused first.

@@ -1,10 +1,10 @@
 using System;
 using UnityEngine;
-using SysaRix.JalriVio.UI;
+using SysaRix.EG_Unity.UI;
 using SysaRix.JalriVio.ABResource;
 using SysaRix.EG_Debuger;
 
-namespace SysaRix.JalriVio.RecyclablePool
+namespace SysaRix.EG_Unity.RecyclablePool
 {
     /// <summary>
     /// Static entry point for pooled views. Idle views are kept inactive under one root object,

@@ -1,12 +1,12 @@
 using SysaRix.EG_Debuger;
 using SysaRix.JalriVio.ABResource;
-using SysaRix.JalriVio.UI;
+using SysaRix.EG_Unity.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace SysaRix.JalriVio.RecyclablePool
+namespace SysaRix.EG_Unity.RecyclablePool
 {
     /// <summary>
     /// Asynchronous version of ViewFactory.InstanceView. It shares ViewFactory's recycler and runs

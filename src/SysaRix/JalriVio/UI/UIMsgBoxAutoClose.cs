@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-namespace SysaRix.JalriVio.UI
+namespace SysaRix.EG_Unity.UI
 {
     public class UIMsgBoxAutoClose : UIWindow
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace SysaRix.JalriVio.UI
+namespace SysaRix.EG_Unity.UI
 {
     public class UISimpleBtn : Button
     {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-namespace SysaRix.JalriVio.UI
+namespace SysaRix.EG_Unity.UI
 {
     public class UIViewUnit : MonoBehaviour
     {

@@ -29,19 +29,19 @@ namespace ElmeTia.Module.BasicGame
             // The configuration and scene handlers stay registered after EndGame; only the
             // handlers from 0x020003 on are removed there.
             Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020002, OnRsq0x020002, null, OnlineUtils.Never9999, true);
-            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020003, OnRsq0x020003, null, timeOut: OnlineUtils.Never9999);
-            // Hit, catch, compensation, hammer, score, scene switch and scene end are registered
-            // with default arguments, unlike the three above.
-            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020000, OnRsq0x020000);
-            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020004, OnRsq0x020004);
-            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020005, OnRsq0x020005);
-            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020006, OnRsq0x020006);
-            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020007, OnRsq0x020007);
-            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020008, OnRsq0x020008);
-            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020009, OnRsq0x020009);
+            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020003, OnRsq0x020003, null, OnlineUtils.Never9999, false);
+            // Hit, catch, compensation, hammer, score, scene switch and scene end repeat, so they
+            // stay registered after their first message.
+            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020000, OnRsq0x020000, null, OnlineUtils.Never9999, false);
+            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020004, OnRsq0x020004, null, OnlineUtils.Never9999, false);
+            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020005, OnRsq0x020005, null, OnlineUtils.Never9999, false);
+            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020006, OnRsq0x020006, null, OnlineUtils.Never9999, false);
+            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020007, OnRsq0x020007, null, OnlineUtils.Never9999, false);
+            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020008, OnRsq0x020008, null, OnlineUtils.Never9999, false);
+            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0x020009, OnRsq0x020009, null, OnlineUtils.Never9999, false);
 
             // 是常规的misc消息，大概率要复用
-            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0xff <<16 | (byte) 0x00, OnRsq0xff0000);
+            Singleton<GameServerOnlineManager>.Instance.AddProtoLisenter((uint) 0xff <<16 | (byte) 0x00, OnRsq0xff0000, null, OnlineUtils.Never9999, false);
             
             // 围观
             gameServer.table.c2s.GameOption sb = new gameServer.table.c2s.GameOption()

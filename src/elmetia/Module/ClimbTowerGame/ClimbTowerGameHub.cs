@@ -30,7 +30,7 @@ namespace ElmeTia.Module.ClimbTowerGame
         /// </summary>
         public void PlayLevel(int sceneID, Tower tower)
         {
-            EG_Debuger.DebugHelper.Log("<ClimbTower> PlayLevel: {0}, {1}", sceneID, tower.sceneID);
+            SysaRix.EG_Debuger.DebugHelper.Log("<ClimbTower> PlayLevel: {0}, {1}", sceneID, tower.sceneID);
             m_sceneID = sceneID;
             m_tower = tower;
             MessageCenter.Instance.AddTypeObserver("UIBasicGamePage.MSG_OpenGameMenu",OpenUIWndGameMenu);
@@ -120,7 +120,7 @@ namespace ElmeTia.Module.ClimbTowerGame
         {
             GlobalUI.UIAPI.CloseDoingWaitMessage("gameServer.table.c2s.GameOption");
             var gameconfig = PBSerializer.NDeserialize<tower.s2c.GameConfig>(bytes);
-            EG_Debuger.DebugHelper.Log("OnRsq0x020101, list count {0}", gameconfig.monsterList.Count);
+            SysaRix.EG_Debuger.DebugHelper.Log("OnRsq0x020101, list count {0}", gameconfig.monsterList.Count);
             // Config has to be in place before InScene, because RealStartLevel starts play on top
             // of it.
             Singleton<GameplayClimbTower>.Instance.InitConfig(gameconfig, m_tower);
@@ -130,7 +130,7 @@ namespace ElmeTia.Module.ClimbTowerGame
         private void OnRsq0x020102(byte[] bytes)
         {
             var data = PBSerializer.NDeserialize<tower.s2c.FinalCalc>(bytes);
-            EG_Debuger.DebugHelper.Log("OnRsq0x020102, result {0}", data.result);
+            SysaRix.EG_Debuger.DebugHelper.Log("OnRsq0x020102, result {0}", data.result);
             Singleton<GameplayClimbTower>.Instance.LevelOver(data);
 
             // Result 1 is a win; any other value shows the fail screen.
@@ -156,7 +156,7 @@ namespace ElmeTia.Module.ClimbTowerGame
         {
             GlobalUI.UIAPI.CloseDoingWaitMessage("tower.c2s.InScene");
             var inscene = PBSerializer.NDeserialize<tower.s2c.InScene>(bytes);
-            EG_Debuger.DebugHelper.Log("inScene, code :{0}, msg :{1}", inscene.code, inscene.msg);
+            SysaRix.EG_Debuger.DebugHelper.Log("inScene, code :{0}, msg :{1}", inscene.code, inscene.msg);
             // On any code other than RC_OK the wait message closes but the level does not start,
             // and nothing is shown to the player.
             if (RetCode.RC_OK == inscene.code)
@@ -168,8 +168,8 @@ namespace ElmeTia.Module.ClimbTowerGame
         private void OnRsq0x020104(byte[] bytes)
         {
             var switchScene = PBSerializer.NDeserialize<tower.s2c.SwitchScene>(bytes);
-            EG_Debuger.DebugHelper.Log("OnRsq0x020104, monster count {0}, maxliveTime {1}", switchScene.monsterList.Count, switchScene.maxLiveTime);
-            EG_Debuger.DebugHelper.Log("地鼠阵开始");
+            SysaRix.EG_Debuger.DebugHelper.Log("OnRsq0x020104, monster count {0}, maxliveTime {1}", switchScene.monsterList.Count, switchScene.maxLiveTime);
+            SysaRix.EG_Debuger.DebugHelper.Log("地鼠阵开始");
             // The second argument is 0, so the wave starts with no time offset.
             Singleton<GameplayClimbTower>.Instance.SetSwitchScene(switchScene, 0f);
         }
@@ -177,7 +177,7 @@ namespace ElmeTia.Module.ClimbTowerGame
         private void OnRsq0x020105(byte[] bytes)
         {
             var userFire = PBSerializer.NDeserialize<tower.s2c.UserFire>(bytes);
-            EG_Debuger.DebugHelper.Log("OnRsq0x020105, pathID {0}, chairID {1}", userFire.pathID, userFire.chairID);
+            SysaRix.EG_Debuger.DebugHelper.Log("OnRsq0x020105, pathID {0}, chairID {1}", userFire.pathID, userFire.chairID);
             // false is passed for hits that come from the server push rather than from local
             // input.
             Singleton<GameplayClimbTower>.Instance.UserHit(userFire, false);
@@ -186,7 +186,7 @@ namespace ElmeTia.Module.ClimbTowerGame
         private void OnRsq0x020106(byte[] bytes)
         {
             var catchMonster = PBSerializer.NDeserialize<tower.s2c.CatchMonster>(bytes);
-            EG_Debuger.DebugHelper.Log("OnRsq0x020106, Monster Die, {0}", catchMonster.monster.monsterID);
+            SysaRix.EG_Debuger.DebugHelper.Log("OnRsq0x020106, Monster Die, {0}", catchMonster.monster.monsterID);
 
             Singleton<GameplayClimbTower>.Instance.CatchMonster(catchMonster);
         }
@@ -194,7 +194,7 @@ namespace ElmeTia.Module.ClimbTowerGame
         private void OnRsq0x020107(byte[] bytes)
         {
             var data = PBSerializer.NDeserialize<tower.s2c.BulletCompensate>(bytes);
-            EG_Debuger.DebugHelper.Log("OnRsq0x020107, chairID, {0}", data.chairID);
+            SysaRix.EG_Debuger.DebugHelper.Log("OnRsq0x020107, chairID, {0}", data.chairID);
             // Compensation is added to the seat's current score, while 2,1,8 overwrites the score
             // with an absolute value.
             Singleton<GameplayClimbTower>.Instance.HMGameCoreHandler.
@@ -204,14 +204,14 @@ namespace ElmeTia.Module.ClimbTowerGame
         private void OnRsq0x020108(byte[] bytes)
         {
             var data = PBSerializer.NDeserialize<tower.s2c.ChangeUserScore>(bytes);
-            EG_Debuger.DebugHelper.Log("OnRsq0x020108, chairID, {0}", data.chairID);
+            SysaRix.EG_Debuger.DebugHelper.Log("OnRsq0x020108, chairID, {0}", data.chairID);
             Singleton<GameplayClimbTower>.Instance.HMGameCoreHandler.SetUserScore(data.chairID, data.score);
         }
 
         private void OnRsq0xff0000(byte[] bytes)
         {
             var data = PBSerializer.NDeserialize<SystemMessage>(bytes);
-            EG_Debuger.DebugHelper.Log("OnRsq0xff0000, {0}", data.msg);
+            SysaRix.EG_Debuger.DebugHelper.Log("OnRsq0xff0000, {0}", data.msg);
             var ui = Singleton<UIManager>.Instance.GetUI<UIWidgetBroadcastCenterTypeA>("UI/BasicGame/UIWidgetGameplayBMCenter");
             // Only type 4 messages are shown, and only while the broadcast widget is open; others
             // are just logged.

@@ -1,9 +1,6 @@
 using System.Collections;
 using DG.Tweening;
 using SysaRix;
-using SysaRix.SysaRix.Msg.ServerMsg;
-using SysaRix.EG_Core.DataStruct;
-using SysaRix.EG_Core.Timer;
 using SysaRix.EG_Core.Utils;
 using SysaRix.EG_Debuger;
 using SysaRix.EG_Unity.UI;

@@ -1,5 +1,4 @@
 using SysaRix;
-using SysaRix.EG_Msg;
 using SysaRix.EG_Unity.UI;
 using ElmeTia.ClientServices;
 using ElmeTia.Module;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SysaRix;
-using SysaRix.EG_Core.DataStruct;
 using SysaRix.EG_Unity.UI;
 using UnityEngine;
 using UnityEngine.UI;

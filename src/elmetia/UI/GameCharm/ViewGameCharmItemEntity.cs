@@ -6,7 +6,6 @@ using SysaRix.EG_Debuger;
 using SysaRix.EG_Unity;
 using SysaRix.EG_Unity.RecyclablePool;
 using SysaRix.EG_Unity.UI;
-using SysaRix.EG_ResMgr;
 
 namespace ElmeTia.UI.GameCharm
 {

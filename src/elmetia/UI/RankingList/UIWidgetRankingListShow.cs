@@ -1,5 +1,5 @@
 using SysaRix;
-using SysaRix.JalriVio.UI;
+using SysaRix.EG_Unity.UI;
 using ElmeTia.ClientServices;
 using ElmeTia.UI.SimpleUserInfo;
 using ElmeTia.Utils;
@@ -58,7 +58,7 @@ namespace ElmeTia.UI.RankingList
                 MainUserInRankGO.gameObject.SetActive(true);
                 MainUserNotInRankGO.gameObject.SetActive(false);
 
-                VCNMainUserRankNum.SetNumber(mainUserRank);
+                VCNMainUserRankNum.SetNumber(mainUserRank, false);
             }
             else 
             {

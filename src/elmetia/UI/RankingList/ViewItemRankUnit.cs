@@ -1,5 +1,5 @@
 using SysaRix;
-using SysaRix.JalriVio.UI;
+using SysaRix.EG_Unity.UI;
 using ElmeTia.ClientServices;
 using ElmeTia.UI.SimpleUserInfo;
 using ElmeTia.Utils;

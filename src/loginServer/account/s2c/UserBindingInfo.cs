@@ -28,6 +28,15 @@ namespace loginServer.account.s2c
       get { return _phoneNum; }
       set { _phoneNum = value; }
     }
+    [ProtoContract(Name=@"BindingType")]
+    public enum BindingType
+    {
+      [ProtoEnum(Name=@"NONE", Value=0)]
+      NONE = 0,
+      [ProtoEnum(Name=@"PHONE", Value=1)]
+      PHONE = 1
+    }
+
     private IExtension extensionObject;
     IExtension IExtensible.GetExtensionObject(bool createIfMissing)
       { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

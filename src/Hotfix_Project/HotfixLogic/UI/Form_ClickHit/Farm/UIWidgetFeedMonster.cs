@@ -1,11 +1,11 @@
 using SysaRix;
+using ElmeTia.Farm;
 using SysaRix.EG_Unity.RecyclablePool;
 using SysaRix.EG_Unity.UI;
 using SysaRix.EG_Unity.Utils;
 using EG_Unity.MessageSys;
 using ElmeTia.ClientServices;
 using ElmeTia.Module;
-using ElmeTia.Timeline;
 using loginServer;
 using loginServer.farm.s2c;
 using System;

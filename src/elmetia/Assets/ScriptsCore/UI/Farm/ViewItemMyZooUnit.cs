@@ -1,5 +1,4 @@
 using SysaRix;
-using SysaRix.EG_Core.Event;
 using SysaRix.EG_Unity.UI;
 using ElmeTia.Module;
 using loginServer.farm.s2c;

@@ -6,8 +6,6 @@ using EG_Unity.MessageSys;
 using ElmeTia.ClientServices;
 using ElmeTia.ConfigData;
 using ElmeTia.Module;
-using ElmeTia.SoundSys;
-using ElmeTia.Timeline;
 using ElmeTia.Utils;
 using loginServer;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using SysaRix;
 using SysaRix.EG_Unity.UI;
-using SysaRix.MessageCenter;
 using ElmeTia.ClientServices;
 using ElmeTia.Farm;
 using ElmeTia.GlobalUI;
@@ -8,14 +7,9 @@ using ElmeTia.Module;
 using ElmeTia.UI.BenefitScoreCoin;
 using ElmeTia.Utils;
 using loginServer.farm.s2c;
-using loginServer.netty.messageBody.broadcast;
-using loginServer.netty.s2c.broadcast;
-using MiniProtocol;
-using scoreServer.s2c;
 using UnityEngine;
 using UnityEngine.UI;
 using SysaRix.EG_Debuger;
-using ElmeTia.ClientServices.S2CResponesHandlers;
 using TMPro;
 
 namespace ElmeTia.UI.Farm

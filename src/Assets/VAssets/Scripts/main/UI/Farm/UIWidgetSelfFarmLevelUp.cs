@@ -1,7 +1,6 @@
 using SysaRix;
 using SysaRix.EG_Debuger;
 using SysaRix.EG_Unity.UI;
-using SysaRix.MessageCenter;
 using ElmeTia.Farm;
 using ElmeTia.Module;
 using ElmeTia.Utils;

@@ -3,7 +3,6 @@ using SysaRix.Codec;
 using UnityEngine;
 using ElmeTia.Module;
 using ElmeTia.GlobalUI;
-using SysaRix.Mediums.MessageCenter;
 using ElmeTia.ClientServices;
 using SysaRix.EG_Unity.UI;
 using SysaRix.EG_Debuger;

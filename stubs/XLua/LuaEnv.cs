@@ -44,9 +44,9 @@ namespace XLua
 local env = __xlua_env
 __xlua_env = nil
 table.insert(package.searchers, 2, function(name)
-    local src, path = env:LoadModule(name)
+    local src = env:LoadModule(name)
     if src == nil then return '\n\tno custom loader for ' .. name end
-    local fn, err = load(src, '@' .. path)
+    local fn, err = load(src, '@' .. name)
     if fn == nil then error(err, 0) end
     return fn
 end)");
@@ -57,15 +57,15 @@ end)");
         public void AddLoader(CustomLoader loader) { m_loaders.Add(loader); }
 
         /// <summary>Called from Lua's searcher: the source and path a loader finds for a module.</summary>
-        public object[] LoadModule(string name)
+        public string LoadModule(string name)
         {
             foreach (CustomLoader loader in m_loaders)
             {
                 string path = name;
                 byte[] bytes = loader(ref path);
-                if (bytes != null) return new object[] { Encoding.UTF8.GetString(bytes), path };
+                if (bytes != null) return Encoding.UTF8.GetString(bytes);
             }
-            return new object[] { null, name };
+            return null;
         }
 
         public object[] DoString(string chunk, string chunkName = "chunk", LuaTable env = null)

@@ -29,7 +29,8 @@ namespace SysaRix.EG_Unity
         private static T LoadFromBundle<T>(string path) where T : Object
         {
             AssetBundleManager abm = AssetBundleManager.Instance;
-            if (null == abm) return null;
+            // The map exists once StartUpCoro has begun (it names the manifest bundle first).
+            if (null == abm || string.IsNullOrEmpty(AssetBundleManager.ManifestBundleName)) return null;
             string abPath = null, assetPath = null;
             if (!abm.MapAssetPath(path, out abPath, out assetPath) && !abm.MapAssetPath(path + Suffix(typeof(T)), out abPath, out assetPath))
             {

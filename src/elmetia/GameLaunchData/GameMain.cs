@@ -57,6 +57,7 @@ namespace ElmeTia.GameLaunchData
             XLuaWay.XLuaManager.Instance.OnInit();
             XLuaWay.XLuaManager.Instance.StartHotfix(false);
             XLuaWay.XLuaManager.Instance.StartGame();
+            ShowLogin();
         }
 
         /// <summary>

@@ -84,6 +84,7 @@ namespace ElmeTia.GameLaunchData
                 resState = AppMain.Instance.IsDebugRes ? (byte)1 : (byte)2,
                 appID = Module.PlatformServerModule.DefaultAppID,
                 channelID = ConfigData.GlobalConfig.CurChannelStr,
+                version = Application.version,
             };
             // The request command and the expected reply command are the same id.
             PlatformServerOnlineManager.Instance.SendWaitBack(0x030200u,

@@ -169,8 +169,11 @@ namespace UnityEngine
             return f.IsPublic || f.GetCustomAttribute<SerializeField>() != null;
         }
 
+        /// <summary>The wiring a scene object would hold: each null serialized component field gets a blank child.</summary>
+        public static void Wire(Component c) { Fill(c, 0, true); }
+
         /// <summary>Fills each null serialized field of a component type with a blank child named after the field.</summary>
-        private static void Fill(Component c, int depth)
+        private static void Fill(Component c, int depth, bool scene = false)
         {
             if (depth > 3) return;
             foreach (FieldInfo f in AllFields(c.GetType()))
@@ -180,13 +183,18 @@ namespace UnityEngine
                 bool isGo = ft == typeof(GameObject);
                 if (!isGo && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) continue;
                 if (f.GetValue(c) is Object existing && existing != null) continue;
-                GameObject child = new GameObject(f.Name, true);
-                child.transform.m_parent = c.transform;
-                c.transform.m_children.Add(child.transform);
-                child.m_isAsset = false;
+                GameObject child;
+                if (scene) { child = new GameObject(f.Name); child.transform.SetParent(c.transform, false); }
+                else
+                {
+                    child = new GameObject(f.Name, true);
+                    child.transform.m_parent = c.transform;
+                    c.transform.m_children.Add(child.transform);
+                    child.m_isAsset = false;
+                }
                 if (isGo) f.SetValue(c, child);
                 else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, child.transform);
-                else { Component cc = child.AddComponent(ft); f.SetValue(c, cc); Fill(cc, depth + 1); }
+                else { Component cc = child.AddComponent(ft); f.SetValue(c, cc); Fill(cc, depth + 1, scene); }
             }
         }
 

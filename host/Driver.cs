@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using SysaRix.EG_Unity.UI;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace ElmeTia.Host
+{
+    /// <summary>
+    /// The player's hands and eyes: the typed commands (show, click, type, toggle, tap, android,
+    /// wait, quit) acting on what is on screen, and what they print.
+    /// </summary>
+    public class Driver
+    {
+        public bool Running = true;
+        public float FrameTime = 1f / 30f;
+        /// <summary>Frames run with real pauses (the host) or back to back (tests).</summary>
+        public bool RealTime = true;
+
+        public Driver()
+        {
+            Application.QuitHandler = () => Running = false;
+        }
+
+        /// <summary>Runs one command; returns what it prints.</summary>
+        public string Run(string line)
+        {
+            line = (line ?? "").Trim();
+            if (line.Length == 0 || line.StartsWith("#")) return "";
+            string[] parts = line.Split(new[] { ' ' }, 2);
+            string rest = parts.Length > 1 ? parts[1].Trim() : "";
+            try
+            {
+                switch (parts[0])
+                {
+                    case "show": return Show();
+                    case "click": return Click(rest);
+                    case "type": return Type(rest);
+                    case "toggle": return Toggle(rest);
+                    case "tap": return Tap(rest);
+                    case "android": return Android(rest);
+                    case "wait": Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); return "";
+                    case "quit": Running = false; Engine.Broadcast("OnApplicationQuit"); return "bye";
+                    default: return "unknown command: " + parts[0] + " (show, click, type, toggle, tap, android, wait, quit)";
+                }
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException)
+            {
+                return "error: " + e.Message;
+            }
+        }
+
+        /// <summary>Runs frames for a span of game time.</summary>
+        public void Wait(float seconds)
+        {
+            int frames = Math.Max(1, (int)Math.Ceiling(seconds / FrameTime));
+            for (int i = 0; i < frames && Running; i++) Frame();
+        }
+
+        public void Frame()
+        {
+            Engine.Frame(FrameTime);
+            if (RealTime) System.Threading.Thread.Sleep((int)(FrameTime * 1000));
+        }
+
+        /// <summary>Runs frames until the condition holds, at most the given game seconds; true if it held.</summary>
+        public bool Until(Func<bool> cond, float seconds = 10f)
+        {
+            int frames = (int)Math.Ceiling(seconds / FrameTime);
+            for (int i = 0; i < frames; i++)
+            {
+                if (cond()) return true;
+                Frame();
+            }
+            return cond();
+        }
+
+        // ---------------- what the player sees ----------------
+
+        public static IEnumerable<UIPanel> OpenPanels()
+        {
+            Transform root = UIRoot.RootT;
+            for (int i = 0; i < root.childCount; i++)
+            {
+                UIPanel p = root.GetChild(i).GetComponent<UIPanel>();
+                if (p != null && p.gameObject.activeSelf) yield return p;
+            }
+        }
+
+        public string Show()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (UIPanel p in OpenPanels())
+            {
+                sb.AppendLine(string.Format("[{0}] {1}", p.GetType().Name, p.name));
+                Describe(p.transform, "", sb);
+            }
+            Transform top = UIRoot.RootT.Find("DycTopLayer");
+            if (top != null && top.childCount > 0)
+            {
+                sb.AppendLine("[notices]");
+                Describe(top, "", sb);
+            }
+            return sb.ToString().TrimEnd();
+        }
+
+        private static void Describe(Transform t, string path, StringBuilder sb)
+        {
+            for (int i = 0; i < t.childCount; i++)
+            {
+                Transform c = t.GetChild(i);
+                if (!c.gameObject.activeSelf) continue;
+                string p = path.Length == 0 ? c.name : path + "/" + c.name;
+                string what = What(c.gameObject);
+                if (what != null) sb.AppendLine("  " + p + what);
+                if (c.GetComponent<UIPanel>() == null) Describe(c, p, sb);
+            }
+        }
+
+        private static string What(GameObject go)
+        {
+            List<string> bits = new List<string>();
+            Text text = go.GetComponent<Text>();
+            if (text != null && text.text.Length > 0) bits.Add("\"" + text.text + "\"");
+            TMP_Text tmp = go.GetComponent<TMP_Text>();
+            if (tmp != null && tmp.text.Length > 0) bits.Add("\"" + tmp.text + "\"");
+            InputField input = go.GetComponent<InputField>();
+            if (input != null) bits.Add("input \"" + input.text + "\"");
+            UnityEngine.UI.Toggle toggle = go.GetComponent<UnityEngine.UI.Toggle>();
+            if (toggle != null) bits.Add(toggle.isOn ? "toggle on" : "toggle off");
+            Slider slider = go.GetComponent<Slider>();
+            if (slider != null) bits.Add("slider " + slider.value + " of " + slider.minValue + ".." + slider.maxValue);
+            Button button = go.GetComponent<Button>();
+            if (button != null) bits.Add(button.interactable ? "button" : "button (off)");
+            Image image = go.GetComponent<Image>();
+            if (image != null && image.sprite != null) bits.Add("image " + image.sprite.name);
+            return bits.Count == 0 ? null : ": " + string.Join(", ", bits);
+        }
+
+        // ---------------- what the player does ----------------
+
+        /// <summary>An active object by path under the UI root (or the scene), else by name (UI first).</summary>
+        public static GameObject Find(string pathOrName)
+        {
+            Transform byPath = UIRoot.RootT.Find(pathOrName);
+            if (byPath != null && byPath.gameObject.activeInHierarchy) return byPath.gameObject;
+            GameObject go = GameObject.Find(pathOrName);
+            if (go != null) return go;
+            string name = pathOrName.Split('/').Last();
+            foreach (UIPanel p in OpenPanels().Reverse())
+            {
+                GameObject found = p.GetComponentsInChildren<Transform>().Select(x => x.gameObject)
+                    .FirstOrDefault(x => x.name == name && x.activeInHierarchy && (pathOrName == name || Path(x).EndsWith(pathOrName)));
+                if (found != null) return found;
+            }
+            Transform top = UIRoot.RootT.Find("DycTopLayer");
+            GameObject inTop = top?.GetComponentsInChildren<Transform>().Select(x => x.gameObject).FirstOrDefault(x => x.name == name);
+            if (inTop != null) return inTop;
+            return UnityEngine.Object.FindObjectOfType<Transform>() == null ? null : FindAnywhere(name);
+        }
+
+        private static GameObject FindAnywhere(string name)
+        {
+            foreach (Transform t in UIRoot.RootT.root.GetComponentsInChildren<Transform>())
+                if (t.name == name && t.gameObject.activeInHierarchy) return t.gameObject;
+            return null;
+        }
+
+        private static string Path(GameObject go)
+        {
+            string p = go.name;
+            for (Transform t = go.transform.parent; t != null; t = t.parent) p = t.name + "/" + p;
+            return p;
+        }
+
+        public string Click(string target)
+        {
+            GameObject go = Find(target);
+            if (go == null) return "no such object on screen: " + target;
+            Button b = go.GetComponent<Button>();
+            if (b != null)
+            {
+                if (!b.interactable) return target + " is off";
+                b.onClick.Invoke();
+                Frame();
+                return "clicked " + target;
+            }
+            UnityEngine.UI.Toggle t = go.GetComponent<UnityEngine.UI.Toggle>();
+            if (t != null) { t.isOn = !t.isOn; Frame(); return target + (t.isOn ? " on" : " off"); }
+            return target + " is not a button";
+        }
+
+        public string Type(string rest)
+        {
+            int sp = rest.IndexOf(' ');
+            string target = sp < 0 ? rest : rest.Substring(0, sp);
+            string text = sp < 0 ? "" : rest.Substring(sp + 1);
+            GameObject go = Find(target);
+            InputField input = go?.GetComponent<InputField>();
+            if (input == null) return "no input field: " + target;
+            input.text = text;
+            input.onEndEdit.Invoke(input.text);
+            Frame();
+            return target + " = \"" + input.text + "\"";
+        }
+
+        public string Toggle(string rest)
+        {
+            string[] parts = rest.Split(' ');
+            GameObject go = Find(parts[0]);
+            UnityEngine.UI.Toggle t = go?.GetComponent<UnityEngine.UI.Toggle>();
+            if (t == null) return "no toggle: " + parts[0];
+            t.isOn = parts.Length > 1 && parts[1] == "on";
+            Frame();
+            return parts[0] + (t.isOn ? " on" : " off");
+        }
+
+        /// <summary>The mouse goes down and up over a world object, as a finger taps it.</summary>
+        public string Tap(string name)
+        {
+            GameObject go = FindAnywhere(name) ?? GameObject.Find(name);
+            if (go == null) return "no such object: " + name;
+            Camera cam = Camera.main;
+            Vector3 screen = cam.WorldToScreenPoint(go.transform.position);
+            Input.PointerDown(screen);
+            Frame();
+            Input.PointerUp(screen);
+            Frame();
+            return "tapped " + name;
+        }
+
+        public string Android(string rest)
+        {
+            int sp = rest.IndexOf(' ');
+            string method = sp < 0 ? rest : rest.Substring(0, sp);
+            string arg = sp < 0 ? "" : rest.Substring(sp + 1);
+            com.unity3d.player.UnityPlayer.UnitySendMessage(com.unity3d.player.UnityPlayerActivity.ChannelHelperName, method, arg);
+            Frame();
+            return "sent " + method;
+        }
+    }
+}

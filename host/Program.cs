@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using ElmeTia.ConfigData;
+using UnityEngine;
+
+namespace ElmeTia.Host
+{
+    /// <summary>
+    /// The start: builds the boot scene, runs frames in real time and reads the player's typed
+    /// commands from standard input (a file of them can be piped in).
+    /// Arguments: --platform-port N, --login-port N (the servers stand-in's).
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--platform-port") GlobalConfig.PlatformServerPort = int.Parse(args[i + 1]);
+                if (args[i] == "--login-port") GlobalConfig.LoginServerPort = int.Parse(args[i + 1]);
+            }
+            Driver driver = new Driver();
+            BlockingCollection<string> lines = new BlockingCollection<string>();
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null) lines.Add(line);
+                lines.CompleteAdding();
+            }) { IsBackground = true }.Start();
+
+            Boot.Scene();
+            Console.WriteLine("host: started; commands: show, click <path|name>, type <path> <text>, toggle <path> on|off, tap <name>, android <method> <arg>, wait <s>, quit");
+            while (driver.Running)
+            {
+                driver.Frame();
+                if (lines.TryTake(out string line))
+                {
+                    Console.WriteLine("> " + line);
+                    string output = driver.Run(line);
+                    if (output.Length > 0) Console.WriteLine(output);
+                    driver.Wait(0.2f);
+                }
+                else if (lines.IsCompleted)
+                {
+                    break;
+                }
+            }
+            Engine.Broadcast("OnApplicationQuit");
+            return 0;
+        }
+    }
+}

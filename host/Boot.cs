@@ -18,6 +18,24 @@ namespace ElmeTia.Host
         public const int GameMapHoles = 9;
         public const int FarmHoles = 9;
 
+        /// <summary>
+        /// Settings of a start: the servers' ports (platform, login, http) and the app's folders
+        /// (persistent, streaming); what is not given keeps its default.
+        /// </summary>
+        public static void Configure(System.Collections.Generic.IDictionary<string, string> settings)
+        {
+            string v;
+            if (settings.TryGetValue("platform", out v)) ElmeTia.ConfigData.GlobalConfig.PlatformServerPort = int.Parse(v);
+            if (settings.TryGetValue("login", out v)) ElmeTia.ConfigData.GlobalConfig.LoginServerPort = int.Parse(v);
+            if (settings.TryGetValue("http", out v))
+            {
+                com.unity3d.player.UnityPlayerActivity.Settings["HttpURL"] = "http://127.0.0.1:" + v + "/http";
+                com.unity3d.player.UnityPlayerActivity.Settings["PayorderURL"] = "http://127.0.0.1:" + v + "/payorder";
+            }
+            if (settings.TryGetValue("persistent", out v)) Application.persistentDataPath = v;
+            if (settings.TryGetValue("streaming", out v)) Application.streamingAssetsPath = v;
+        }
+
         /// <summary>Installs StreamingAssets from res/ (as the app package would) and builds the scene.</summary>
         public static GameObject Scene()
         {

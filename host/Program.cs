@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
-using ElmeTia.ConfigData;
 using UnityEngine;
 
 namespace ElmeTia.Host
@@ -9,17 +8,19 @@ namespace ElmeTia.Host
     /// <summary>
     /// The start: builds the boot scene, runs frames in real time and reads the player's typed
     /// commands from standard input (a file of them can be piped in).
-    /// Arguments: --platform-port N, --login-port N (the servers stand-in's).
+    /// Arguments: --platform-port N, --login-port N, --http-port N (the servers stand-in's),
+    /// --persistent DIR, --streaming DIR (the app's folders).
     /// </summary>
     public static class Program
     {
         public static int Main(string[] args)
         {
+            var settings = new System.Collections.Generic.Dictionary<string, string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
-                if (args[i] == "--platform-port") GlobalConfig.PlatformServerPort = int.Parse(args[i + 1]);
-                if (args[i] == "--login-port") GlobalConfig.LoginServerPort = int.Parse(args[i + 1]);
+                if (args[i].StartsWith("--")) settings[args[i].Substring(2).Replace("-port", "")] = args[i + 1];
             }
+            Boot.Configure(settings);
             Driver driver = new Driver();
             BlockingCollection<string> lines = new BlockingCollection<string>();
             new Thread(() =>

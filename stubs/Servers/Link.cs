@@ -168,8 +168,12 @@ namespace ElmeTia.Servers
             lock (StateLock) Disconnected?.Invoke(c);
         }
 
+        /// <summary>Every command received, heartbeats aside, in order.</summary>
+        public readonly List<uint> Received = new List<uint>();
+
         internal void Dispatch(Conn c, uint cmd, byte[] data)
         {
+            if (cmd != HeartCmd) lock (Received) Received.Add(cmd);
             if (cmd == HeartCmd) { c.SendRaw(cmd, new byte[0]); return; }
             Action<Conn, byte[]> h;
             if (!Handlers.TryGetValue(cmd, out h))

@@ -59,7 +59,7 @@ namespace UnityEngine
             if (s_types == null)
             {
                 s_types = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
-                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (Assembly a in Engine.ProgramAssemblies())
                 {
                     Type[] types;
                     try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
@@ -180,6 +180,8 @@ namespace UnityEngine
             {
                 if (!IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly && f.Name.StartsWith("m_")) continue;
                 Type ft = f.FieldType;
+                if (f.GetValue(c) == null && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
+                if (f.GetValue(c) == null && ft.IsArray) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
                 bool isGo = ft == typeof(GameObject);
                 if (!isGo && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) continue;
                 if (f.GetValue(c) is Object existing && existing != null) continue;

@@ -37,6 +37,17 @@ namespace UnityEngine
         /// <summary>Thread on which the frames run; Post from elsewhere queues work for it.</summary>
         public static int MainThreadId { get; private set; } = Environment.CurrentManagedThreadId;
 
+        /// <summary>The assemblies of the program this engine runs (its own load context), the Java stand-in's included.</summary>
+        internal static Assembly[] ProgramAssemblies()
+        {
+            var ctx = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Engine).Assembly);
+            if (!ctx.Assemblies.Any(a => a.GetName().Name == "Android"))
+            {
+                try { ctx.LoadFromAssemblyName(new AssemblyName("Android")); } catch (System.IO.IOException) { }
+            }
+            return ctx.Assemblies.ToArray();
+        }
+
         internal static void Register(GameObject g) { lock (s_objects) s_objects.Add(g); }
         internal static IEnumerable<GameObject> AllObjects() { lock (s_objects) return s_objects.Where(g => !g.m_destroyed && !g.IsAsset).ToList(); }
         internal static IEnumerable<MonoBehaviour> LiveBehaviours() { return s_behaviours.Where(b => !b.m_destroyed).ToList(); }

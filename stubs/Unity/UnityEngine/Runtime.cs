@@ -74,7 +74,11 @@ namespace UnityEngine
         public static void LogError(object msg) { Write(LogType.Error, msg?.ToString() ?? "Null", Environment.StackTrace); }
         public static void LogError(object msg, Object ctx) { LogError(msg); }
         public static void LogErrorFormat(string fmt, params object[] args) { Write(LogType.Error, Format(fmt, args), Environment.StackTrace); }
-        public static void LogException(Exception e) { Write(LogType.Exception, e.GetType().Name + ": " + e.Message, e.StackTrace ?? ""); }
+        public static void LogException(Exception e)
+        {
+            while (e is System.Reflection.TargetInvocationException && e.InnerException != null) e = e.InnerException;
+            Write(LogType.Exception, e.GetType().Name + ": " + e.Message, e.StackTrace ?? "");
+        }
         public static void Assert(bool cond, string msg = "") { if (!cond) Write(LogType.Assert, msg); }
         private static string Format(string fmt, object[] args) { return args == null || args.Length == 0 ? fmt : string.Format(fmt, args); }
     }
@@ -425,7 +429,7 @@ namespace UnityEngine
 
         internal static Type Resolve(string className)
         {
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly a in Engine.ProgramAssemblies())
             {
                 Type t = a.GetType(className);
                 if (t != null) return t;

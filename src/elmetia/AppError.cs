@@ -16,6 +16,7 @@ namespace ElmeTia
 
         public static void Init()
         {
+            Application.logMessageReceived -= Handler;
             Application.logMessageReceived += Handler;
         }
 

@@ -17,14 +17,14 @@ namespace ElmeTia.Servers
         public int HttpPort = 2080;
         /// <summary>The folder served under /res/ (it holds ABs/ABsVer.info and the files it lists).</summary>
         public string ResDir = "";
-        /// <summary>The resource version the platform server announces.</summary>
+        /// <summary>The resource version announced when the folder holds no ABs/ABsVer.info.</summary>
         public string ResVersion = "1.0.0";
         public string BigVersion = "1.0.0";
         /// <summary>The status the settings window is told (0x000230).</summary>
         public string VersionStatus = "0";
     }
 
-    public partial class ServerHost
+    public partial class ServerHost : IDisposable
     {
         public readonly ServerSettings Settings;
         public readonly State State = new State();
@@ -61,6 +61,8 @@ namespace ElmeTia.Servers
             m_http.Start(Settings.HttpPort);
         }
 
+        public void Dispose() { Stop(); }
+
         public void Stop()
         {
             Platform.Stop();
@@ -80,10 +82,18 @@ namespace ElmeTia.Servers
                 c.Send(0x030200, new platformServer.version.s2c.VersionInfo
                 {
                     bigVersion = Settings.BigVersion,
-                    resVersion = Settings.ResVersion,
+                    resVersion = ResVersion(),
                     resUrl = string.Format("127.0.0.1:{0}/res/", HttpPort),
                 });
             });
+        }
+
+        /// <summary>The version of the resources served: the first line of ABs/ABsVer.info in the folder, else the setting.</summary>
+        public string ResVersion()
+        {
+            string file = Path.Combine(Settings.ResDir ?? "", "ABs", "ABsVer.info");
+            if (!string.IsNullOrEmpty(Settings.ResDir) && File.Exists(file)) return File.ReadLines(file).First().Trim();
+            return Settings.ResVersion;
         }
 
         // ---------------- login server ----------------

@@ -17,7 +17,7 @@ namespace ElmeTia.Tests
     {
         private readonly AssemblyLoadContext m_alc;
         private readonly object m_driver;
-        private readonly MethodInfo m_run, m_until, m_wait;
+        private readonly MethodInfo m_run, m_frame, m_wait;
         public readonly ServerHost Servers;
         public readonly string Dir;
         private readonly bool m_ownsServers;
@@ -80,7 +80,7 @@ namespace ElmeTia.Tests
             m_driver = Activator.CreateInstance(driverType);
             driverType.GetField("RealTime").SetValue(m_driver, false);
             m_run = driverType.GetMethod("Run");
-            m_until = driverType.GetMethod("Until");
+            m_frame = driverType.GetMethod("Frame");
             m_wait = driverType.GetMethod("Wait");
             boot.GetMethod("Scene").Invoke(null, null);
         }
@@ -99,14 +99,21 @@ namespace ElmeTia.Tests
 
         public string Show() { return Do("show"); }
 
-        /// <summary>Runs frames until the condition holds, at most the game seconds given; true if it held.</summary>
-        public bool Until(Func<bool> cond, float seconds = 15f)
+        /// <summary>Runs frames until the condition holds, at most the real seconds given; true if it held.</summary>
+        public bool Until(Func<bool> cond, float seconds = 20f)
         {
-            // Frames run back to back, so each waits a little for the sockets' threads.
-            return (bool)m_until.Invoke(m_driver, new object[] { (Func<bool>)(() => { System.Threading.Thread.Sleep(2); return cond(); }), seconds });
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < seconds)
+            {
+                if (cond()) return true;
+                m_frame.Invoke(m_driver, null);
+                // Frames run faster than real time; the sockets' threads get a moment each.
+                System.Threading.Thread.Sleep(3);
+            }
+            return cond();
         }
 
-        public bool UntilShown(string text, float seconds = 15f) { return Until(() => Show().Contains(text), seconds); }
+        public bool UntilShown(string text, float seconds = 20f) { return Until(() => Show().Contains(text), seconds); }
 
         public void Wait(float seconds) { m_wait.Invoke(m_driver, new object[] { seconds }); }
 

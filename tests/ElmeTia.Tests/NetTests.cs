@@ -77,12 +77,13 @@ namespace ElmeTia.Tests
             TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
             peer.Start();
             LoginOnlineManager link = null;
+            ManualResetEventSlim listening = new ManualResetEventSlim();
             Thread accept = new Thread(() =>
             {
                 using (TcpClient c = peer.AcceptTcpClient())
                 {
                     NetworkStream s = c.GetStream();
-                    Thread.Sleep(300);
+                    listening.Wait(5000);
                     byte[] good = Frame(0x000102, new loginServer.login.s2c.ScoreInfo { score = 7 }.NSerialize(), false);
                     byte[] bad = Frame(0x000101, new loginServer.login.s2c.Logout().NSerialize(), true);
                     s.Write(good, 0, good.Length);
@@ -98,6 +99,7 @@ namespace ElmeTia.Tests
                 bool logout = false;
                 link.AddProtoLisenter(0x000102, bytes => score = bytes.NDeserialize<loginServer.login.s2c.ScoreInfo>().score, null, -1, false);
                 link.AddProtoLisenter(0x000101, bytes => logout = true, null, -1, false);
+                listening.Set();
                 Assert.True(TickUntil(link, () => score == 7));
                 TickUntil(link, () => logout, 800);
                 Assert.False(logout);

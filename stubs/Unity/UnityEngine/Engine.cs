@@ -142,7 +142,8 @@ namespace UnityEngine
             if (obj is GameObject g)
             {
                 foreach (Transform c in g.transform.m_children.ToList()) DestroyNow(c.gameObject);
-                foreach (Component c in g.m_components.ToList()) DestroyNow(c);
+                foreach (Component c in g.m_components.ToList()) if (!(c is Transform)) DestroyNow(c);
+                g.transform.m_destroyed = true;
                 if (g.transform.m_parent != null) g.transform.m_parent.m_children.Remove(g.transform);
                 g.transform.m_parent = null;
                 g.m_destroyed = true;

@@ -26,7 +26,7 @@ namespace ElmeTia.Servers
             }
             ServerHost host = new ServerHost(s);
             host.Start();
-            Console.WriteLine("servers stand-in ready; commands: quit");
+            Console.WriteLine("servers stand-in ready; commands: " + string.Join(", ", host.Commands.Keys) + ", quit");
             string line;
             // Without a console (standard input closed) it serves until it is stopped.
             while ((line = Console.ReadLine() ?? WaitForever()) != null)

@@ -100,6 +100,13 @@ namespace ElmeTia.Servers
 
         private void RegisterLogin()
         {
+            Commands["players"] = arg => string.Join("\n", State.Players.Select(p => string.Format("{0} {1} coins {2} gift {3} box {4} vip {5}", p.GameID, p.NickName, p.Score, p.Present, p.Insure, p.MemberOrder)));
+            Commands["drop"] = arg => WithPlayer(arg, p => { p.LoginConn?.Close(); return "dropped the login link of " + p.GameID; });
+            Commands["logout"] = arg => WithPlayer(arg, p =>
+            {
+                p.LoginConn?.Send(0x000101, new loginServer.login.s2c.Logout { code = loginServer.login.s2c.Logout.RetCode.RC_ACCOUNT_LOGIN_SOMEWHERE });
+                return "logout pushed to " + p.GameID;
+            });
             Login.Disconnected += c => { if (c.Player != null && c.Player.LoginConn == c) c.Player.LoginConn = null; };
 
             Login.On(0x000100, (c, data) =>
@@ -202,6 +209,14 @@ namespace ElmeTia.Servers
                 c.Send(0x000602, new loginServer.account.s2c.ChangeNickname { code = code, msg = code.ToString() });
                 if (cost > 0 && code == loginServer.account.s2c.ChangeNickname.RetCode.RC_OK) PushScore(p);
             });
+        }
+
+        /// <summary>Runs a console command on a player named by game id (or the last player when none is named).</summary>
+        public string WithPlayer(string arg, Func<Player, string> act)
+        {
+            string id = (arg ?? "").Split(' ')[0];
+            Player p = id.Length == 0 ? State.Players.LastOrDefault() : State.ByGameID(long.TryParse(id, out long g) ? g : -1);
+            return p == null ? "no such player: " + id : act(p);
         }
 
         /// <summary>Runs after a login reply and its pushes (mail and the like hook here).</summary>

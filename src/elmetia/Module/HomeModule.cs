@@ -159,6 +159,7 @@ namespace ElmeTia.Module
             {
                 // Only a successful change marks the first nickname as done; every failure reopens
                 // the change window with fresh suggestions.
+                AppConfig.Value.HasFirstNickname = true;
                 AppConfig.MarkFirstNickname();
                 Singleton<LoginOnlineManager>.Instance.MainUserData.loginSuccess.nickName = m_newNickname;
                 Singleton<LoginOnlineManager>.Instance.MainUserData.OnUserDataChangeEvent.Invoke();

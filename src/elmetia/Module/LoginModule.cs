@@ -150,6 +150,7 @@ namespace ElmeTia.Module {
 
             Singleton<ModuleManager>.Instance.GetModule<LoginAccountModule>().AddLisenters();
             Singleton<ModuleManager>.Instance.GetModule<MailModule>().AddLisenters();
+            Singleton<ModuleManager>.Instance.GetModule<StoreModule>().AddLisenters();
             Singleton<ModuleManager>.Instance.GetModule<BagItemModule>().StartUp();
             Singleton<ModuleManager>.Instance.GetModule<ServerInfoModule>().StartUp();
             

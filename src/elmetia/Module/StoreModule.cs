@@ -49,10 +49,16 @@ namespace ElmeTia.Module
             {
                 m_StoreSetting.Init();
             }
+        }
+
+        /// <summary>
+        /// Listens for the purchase result push once the login link exists (LoginModule.AskLogin).
+        /// </summary>
+        public void AddLisenters()
+        {
             // The 0x000503 purchase result push is what shows rewards; it is not the 0x000502
             // check reply.
             Singleton<LoginOnlineManager>.Instance.AddProtoLisenter(0x000503, OnRsq0x000503, null, OnlineUtils.Never9999);    // 购买结果推送
-
         }
 
         public override void Release()

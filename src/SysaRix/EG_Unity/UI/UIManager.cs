@@ -15,6 +15,7 @@ namespace SysaRix.EG_Unity.UI
     {
         private readonly Dictionary<string, UIPanel> m_panels = new Dictionary<string, UIPanel>();
         private string m_curPageName;
+        private readonly HashSet<string> m_dycPanels = new HashSet<string>();
 
         public UIPage OpenPage(string path, object arg = null)
         {
@@ -33,14 +34,19 @@ namespace SysaRix.EG_Unity.UI
             panel.Close(arg);
         }
 
-        /// <summary>Closes the page shown now when another is about to open.</summary>
+        /// <summary>
+        /// When another page is about to open, closes the page shown now with its windows and
+        /// widgets; the dynamic ones (opened with isDyc, such as the wait message) stay.
+        /// </summary>
         public void CustomOpenPagePropose(string name, object arg)
         {
             string newName = UIRoot.GetNameUseForFind(name);
-            if (!string.IsNullOrEmpty(m_curPageName) && m_curPageName != newName)
+            if (m_curPageName != newName)
             {
-                UIPanel cur = Find(m_curPageName);
-                if (null != cur) cur.Close(arg);
+                foreach (UIPanel panel in m_panels.Values.ToList())
+                {
+                    if (null != panel && panel.IsOpen && panel.name != newName && !m_dycPanels.Contains(panel.name)) panel.Close(arg);
+                }
             }
             m_curPageName = newName;
         }
@@ -63,6 +69,7 @@ namespace SysaRix.EG_Unity.UI
         {
             UIWidget widget = Load<UIWidget>(path, isDyc);
             if (null == widget) return null;
+            if (isDyc) m_dycPanels.Add(widget.name);
             widget.Open(arg, isSort);
             return widget;
         }
@@ -102,6 +109,7 @@ namespace SysaRix.EG_Unity.UI
                 Object.Destroy(panel.gameObject);
             }
             m_panels.Clear();
+            m_dycPanels.Clear();
             m_curPageName = null;
         }
 

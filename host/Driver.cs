@@ -186,7 +186,7 @@ namespace ElmeTia.Host
                 if (!b.interactable) return target + " is off";
                 b.onClick.Invoke();
                 Frame();
-                return "clicked " + target;
+                return "clicked " + Path(go);
             }
             UnityEngine.UI.Toggle t = go.GetComponent<UnityEngine.UI.Toggle>();
             if (t != null) { t.isOn = !t.isOn; Frame(); return target + (t.isOn ? " on" : " off"); }

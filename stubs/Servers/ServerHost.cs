@@ -41,6 +41,7 @@ namespace ElmeTia.Servers
             Settings = settings;
             RegisterPlatform();
             RegisterLogin();
+            RegisterAccount();
             RegisterGame();
         }
 
@@ -70,6 +71,8 @@ namespace ElmeTia.Servers
             foreach (Link g in Games) g.Stop();
             m_http?.Stop();
         }
+
+        partial void RegisterAccount();
 
         // ---------------- platform server ----------------
 

@@ -357,6 +357,7 @@ namespace ElmeTia.UI
             // costing costScore.
             if (loginServer.account.s2c.CheckNicknameCost.RetCode.RC_OK == msg.code)
             {
+                m_cost = 0;
                 CommitAllUserInfo(m_newNickName, m_newGender);
             }
             else

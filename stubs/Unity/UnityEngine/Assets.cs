@@ -224,7 +224,12 @@ namespace UnityEngine
             foreach (var kv in map.ToList())
                 if (kv.Key is Component sc) CopyFields(sc, (Component)kv.Value, map);
             if (parent != null) { root.transform.m_parent = parent; parent.m_children.Add(root.transform); }
-            if (!root.IsAsset) Engine.AdoptAsset(root);
+            // A copy belongs to the scene (unless made under an asset): its behaviours wake now.
+            if (parent == null || !parent.gameObject.IsAsset)
+            {
+                root.m_isAsset = false;
+                Engine.AdoptAsset(root);
+            }
             return root;
         }
 

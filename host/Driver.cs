@@ -113,11 +113,27 @@ namespace ElmeTia.Host
             {
                 Transform c = t.GetChild(i);
                 if (!c.gameObject.activeSelf) continue;
-                string p = path.Length == 0 ? c.name : path + "/" + c.name;
+                string p = path.Length == 0 ? Label(c) : path + "/" + Label(c);
                 string what = What(c.gameObject);
                 if (what != null) sb.AppendLine("  " + p + what);
                 if (c.GetComponent<UIPanel>() == null) Describe(c, p, sb);
             }
+        }
+
+        /// <summary>A child's name, with "#k" where k-1 active siblings before it share the name.</summary>
+        private static string Label(Transform c)
+        {
+            Transform parent = c.parent;
+            if (parent == null) return c.name;
+            int same = 0, index = 0;
+            for (int i = 0; i < parent.childCount; i++)
+            {
+                Transform s = parent.GetChild(i);
+                if (s.name != c.name || !s.gameObject.activeSelf) continue;
+                same++;
+                if (s == c) index = same;
+            }
+            return same > 1 ? c.name + "#" + index : c.name;
         }
 
         private static string What(GameObject go)
@@ -142,24 +158,35 @@ namespace ElmeTia.Host
 
         // ---------------- what the player does ----------------
 
-        /// <summary>An active object by path under the UI root (or the scene), else by name (UI first).</summary>
-        public static GameObject Find(string pathOrName)
+        /// <summary>
+        /// An active object whose path ends with the one given (segments may carry "#k" as
+        /// show prints them), looked for in the open panels from the top one down, then in the
+        /// dynamic layers and the scene.
+        /// </summary>
+        public static GameObject Find(string path)
         {
-            Transform byPath = UIRoot.RootT.Find(pathOrName);
-            if (byPath != null && byPath.gameObject.activeInHierarchy) return byPath.gameObject;
-            GameObject go = GameObject.Find(pathOrName);
-            if (go != null) return go;
-            string name = pathOrName.Split('/').Last();
-            foreach (UIPanel p in OpenPanels().Reverse())
+            string[] want = path.Trim('/').Split('/');
+            List<Transform> roots = OpenPanels().Reverse().Select(p => p.transform).ToList();
+            foreach (string layer in new[] { "DycTopLayer", "DycLowLayer" })
             {
-                GameObject found = p.GetComponentsInChildren<Transform>().Select(x => x.gameObject)
-                    .FirstOrDefault(x => x.name == name && x.activeInHierarchy && (pathOrName == name || Path(x).EndsWith(pathOrName)));
-                if (found != null) return found;
+                Transform l = UIRoot.RootT.Find(layer);
+                if (l != null) roots.Add(l);
             }
-            Transform top = UIRoot.RootT.Find("DycTopLayer");
-            GameObject inTop = top?.GetComponentsInChildren<Transform>().Select(x => x.gameObject).FirstOrDefault(x => x.name == name);
-            if (inTop != null) return inTop;
-            return UnityEngine.Object.FindObjectOfType<Transform>() == null ? null : FindAnywhere(name);
+            foreach (Transform root in roots)
+                foreach (Transform t in root.GetComponentsInChildren<Transform>())
+                    if (t.gameObject.activeInHierarchy && Matches(t, want)) return t.gameObject;
+            GameObject go = GameObject.Find(path);
+            return go != null ? go : FindAnywhere(want.Last());
+        }
+
+        private static bool Matches(Transform t, string[] want)
+        {
+            for (int i = want.Length - 1; i >= 0; i--, t = t.parent)
+            {
+                if (t == null) return false;
+                if (want[i] != t.name && want[i] != Label(t)) return false;
+            }
+            return true;
         }
 
         private static GameObject FindAnywhere(string name)
@@ -184,7 +211,9 @@ namespace ElmeTia.Host
             if (b != null)
             {
                 if (!b.interactable) return target + " is off";
-                b.onClick.Invoke();
+                // As the event system does, an exception in a handler is logged and play goes on.
+                try { b.onClick.Invoke(); }
+                catch (Exception e) { Debug.LogException(e); }
                 Frame();
                 return "clicked " + Path(go);
             }

@@ -86,7 +86,7 @@ namespace UnityEngine
                         s_map.Add(new KeyValuePair<string, string>(kv[0].Trim(), kv[1].Trim()));
                     }
             }
-            foreach (var kv in s_map) if (path.StartsWith(kv.Key, StringComparison.OrdinalIgnoreCase)) return FindType(kv.Value);
+            foreach (var kv in s_map) if (!kv.Key.Contains('#') && path.StartsWith(kv.Key, StringComparison.OrdinalIgnoreCase)) return FindType(kv.Value);
             string last = Path.GetFileNameWithoutExtension(path.Replace('\\', '/').Split('/').Last());
             Type t = FindType(last);
             if (t == null && last.Contains('_')) t = FindType(last.Substring(0, last.IndexOf('_')));
@@ -194,7 +194,20 @@ namespace UnityEngine
                     c.transform.m_children.Add(child.transform);
                     child.m_isAsset = false;
                 }
-                if (isGo) f.SetValue(c, child);
+                if (isGo)
+                {
+                    // An item template (a GameObject field the map names as "Type#field,Component")
+                    // carries that component and starts hidden.
+                    TypeForPath("");
+                    string key = c.GetType().Name + "#" + f.Name;
+                    foreach (var kv in s_map)
+                        if (kv.Key == key)
+                        {
+                            Fill(child.AddComponent(FindType(kv.Value)), depth + 1, scene);
+                            child.m_activeSelf = false;
+                        }
+                    f.SetValue(c, child);
+                }
                 else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, child.transform);
                 else { Component cc = child.AddComponent(ft); f.SetValue(c, cc); Fill(cc, depth + 1, scene); }
             }

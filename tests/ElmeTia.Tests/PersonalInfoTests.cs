@@ -1,0 +1,53 @@
+using System.Linq;
+using Xunit;
+
+namespace ElmeTia.Tests
+{
+    public class PersonalInfoTests
+    {
+        [Fact]
+        public void ARenameThroughTheInfoWindowReachesTheServerAndShows()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.LoginAsGuest();
+                // A new player is first offered the nickname window; the info window replaces it.
+                Assert.True(game.UntilShown("[UIWndChangeNickname]"), game.Show());
+                game.Do("click VMUI/BtnUserInfo");
+                Assert.True(game.UntilShown("[UIWndMainUserInfo]"), game.Show());
+                game.Do("click VMIShow/BtnSet");
+                Assert.True(game.UntilShown("VMISet/BtnRandom"), game.Show());
+                game.Do("click VMISet/BtnRandom");
+                game.Do("click VMISet/BtnCommit");
+                Servers.Player p = game.Servers.State.Players.Single();
+                Assert.True(game.Until(() => p.Renames == 1), game.Show());
+                Assert.True(game.UntilShown("VMIShow/TextNickName: \"" + p.NickName + "\""), game.Show());
+                Assert.Equal(game.Servers.State.StartScore, p.Score);
+            }
+        }
+
+        [Fact]
+        public void BindingWithAWrongCheckNumberIsRefused()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.LoginAsGuest();
+                // A new player is first offered the nickname window; the info window replaces it.
+                Assert.True(game.UntilShown("[UIWndChangeNickname]"), game.Show());
+                game.Do("click VMUI/BtnUserInfo");
+                game.Do("click VMABind/m_btnBind");
+                Assert.True(game.UntilShown("[UIWndAccountBindPhone]"), game.Show());
+                game.Do("type m_textIFPhoneNum 13800138000");
+                game.Do("click m_btnGetCheckNum");
+                Assert.True(game.Until(() => game.Servers.CheckNumFor("13800138000") > 0));
+                int wrong = game.Servers.CheckNumFor("13800138000") % 9000 + 1001;
+                game.Do("type m_textIFCheckNum " + wrong);
+                game.Do("type m_textIFPWD abc12345");
+                game.Do("click m_btnCommit");
+                Assert.True(game.UntilShown("验证码错误"), game.Show());
+                Assert.Equal("", game.Servers.State.Players.Single().Phone);
+                Assert.Contains("[UIWndAccountBindPhone]", game.Show());
+            }
+        }
+    }
+}

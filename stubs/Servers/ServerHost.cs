@@ -42,6 +42,7 @@ namespace ElmeTia.Servers
             RegisterPlatform();
             RegisterLogin();
             RegisterAccount();
+            RegisterMail();
             RegisterGame();
         }
 
@@ -73,6 +74,7 @@ namespace ElmeTia.Servers
         }
 
         partial void RegisterAccount();
+        partial void RegisterMail();
 
         // ---------------- platform server ----------------
 
@@ -136,8 +138,8 @@ namespace ElmeTia.Servers
                     },
                 });
                 PushScore(p);
-                c.Send(0x000200, NodeList());
                 AfterLogin?.Invoke(c);
+                c.Send(0x000200, NodeList());
             });
 
             Login.On(0x000220, (c, data) =>
@@ -222,7 +224,7 @@ namespace ElmeTia.Servers
             return p == null ? "no such player: " + id : act(p);
         }
 
-        /// <summary>Runs after a login reply and its pushes (mail and the like hook here).</summary>
+        /// <summary>Runs after a login reply, before the node list that sends the player home (mail and the like hook here).</summary>
         public event Action<Conn> AfterLogin;
 
         /// <summary>The items the server knows: id to name.</summary>

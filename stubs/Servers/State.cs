@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace ElmeTia.Servers
 {
-    public class Player
+    public partial class Player
     {
         public int UserID;
         public long GameID;

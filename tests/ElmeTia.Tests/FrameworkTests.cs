@@ -30,8 +30,8 @@ namespace ElmeTia.Tests
             Assert.True(box.transform.GetSiblingIndex() > Singleton<UIManager>.Instance.GetUI("UI/Login/UILoginPage").transform.GetSiblingIndex());
             box.BtnOK.onClick.Invoke();
             Assert.Equal(new List<int> { 1 }, clicks);
-            Assert.Null(Singleton<UIManager>.Instance.GetUI("UI/Common/UIWndMsgBox"));
-            Assert.NotNull(Singleton<UIManager>.Instance.GetUI("UI/Login/UILoginPage"));
+            Assert.False(box.IsOpen);
+            Assert.True(Singleton<UIManager>.Instance.GetUI("UI/Login/UILoginPage").IsOpen);
         }
 
         [Fact]
@@ -40,9 +40,9 @@ namespace ElmeTia.Tests
             UIAPI.ShowDoingWaitMessage("loading", "keyA");
             UIAPI.ShowDoingWaitMessage("asking", "keyB");
             UIAPI.CloseDoingWaitMessage("keyA");
-            Assert.NotNull(Singleton<UIManager>.Instance.GetUI("UI/Common/UIWidgetDoingWait"));
+            Assert.True(Singleton<UIManager>.Instance.GetUI("UI/Common/UIWidgetDoingWait").IsOpen);
             UIAPI.CloseDoingWaitMessage("keyB");
-            Assert.Null(Singleton<UIManager>.Instance.GetUI("UI/Common/UIWidgetDoingWait"));
+            Assert.False(Singleton<UIManager>.Instance.GetUI("UI/Common/UIWidgetDoingWait").IsOpen);
         }
 
         [Fact]
@@ -50,8 +50,8 @@ namespace ElmeTia.Tests
         {
             Singleton<UIManager>.Instance.OpenPage("UI/Login/UILoginPage");
             Singleton<UIManager>.Instance.OpenPage("UI/GameLaunch/UIGameLaunchPage", new ElmeTia.GameLaunchData.LaunchProgressData());
-            Assert.Null(Singleton<UIManager>.Instance.GetUI("UI/Login/UILoginPage"));
-            Assert.NotNull(Singleton<UIManager>.Instance.GetUI("UI/GameLaunch/UIGameLaunchPage"));
+            Assert.False(Singleton<UIManager>.Instance.GetUI("UI/Login/UILoginPage").IsOpen);
+            Assert.True(Singleton<UIManager>.Instance.GetUI("UI/GameLaunch/UIGameLaunchPage").IsOpen);
         }
 
         [Fact]

@@ -11,8 +11,8 @@ namespace ElmeTia.Tests
             using (GameSession game = new GameSession())
             {
                 game.LoginAsGuest();
-                // A new player is first offered the nickname window; the info window replaces it.
-                Assert.True(game.UntilShown("[UIWndChangeNickname]"), game.Show());
+                // A new player's first home opens the notices, the nickname offer, then the mailbox.
+                Assert.True(game.UntilShown("[UIWndMailBox]"), game.Show());
                 game.Do("click VMUI/BtnUserInfo");
                 Assert.True(game.UntilShown("[UIWndMainUserInfo]"), game.Show());
                 game.Do("click VMIShow/BtnSet");
@@ -32,8 +32,8 @@ namespace ElmeTia.Tests
             using (GameSession game = new GameSession())
             {
                 game.LoginAsGuest();
-                // A new player is first offered the nickname window; the info window replaces it.
-                Assert.True(game.UntilShown("[UIWndChangeNickname]"), game.Show());
+                // A new player's first home opens the notices, the nickname offer, then the mailbox.
+                Assert.True(game.UntilShown("[UIWndMailBox]"), game.Show());
                 game.Do("click VMUI/BtnUserInfo");
                 game.Do("click VMABind/m_btnBind");
                 Assert.True(game.UntilShown("[UIWndAccountBindPhone]"), game.Show());

@@ -165,9 +165,9 @@ namespace ElmeTia.UI
             TextContent.text = mailInfo.content;
             TextContent.gameObject.SetActive(true);
 
-            // The date comes from createTime, shown in the short date format of the current
-            // culture, followed by the expiry suffix.
-            TextEndTime.text = TimeUtils.StampToDateTime(mailInfo.createTime).ToString("d") + "到期";
+            // The expiry date (endTime), shown in the short date format of the current culture,
+            // followed by the expiry suffix.
+            TextEndTime.text = TimeUtils.StampToDateTime(mailInfo.endTime).ToString("d") + "到期";
             TextEndTime.gameObject.SetActive(true);
         }
 

@@ -80,11 +80,10 @@ namespace SysaRix.EG_Unity.UI
             if (null != panel) panel.Close(arg, isImmediate);
         }
 
-        /// <summary>The open panel loaded from this path (or named so), else null.</summary>
+        /// <summary>The panel loaded from this path (or named so), open or closed; null if it was never loaded.</summary>
         public UIPanel GetUI(string path)
         {
-            UIPanel panel = Find(path);
-            return null != panel && panel.IsOpen ? panel : null;
+            return Find(path);
         }
 
         public T GetUI<T>(string path) where T : UIPanel

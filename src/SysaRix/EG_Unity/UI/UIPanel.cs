@@ -68,18 +68,30 @@ namespace SysaRix.EG_Unity.UI
         }
 
         /// <summary>
-        /// Hides the panel after OnClose. A panel already closed is left alone. The flag asks to
+        /// Hides the panel after OnClose. The flag asks to
         /// close at once; there is no close animation, so it changes nothing here.
         /// </summary>
         public void Close(object arg = null, bool isImmediate = false)
         {
-            if (!gameObject.activeSelf)
+            // A panel already closed, or closing now (its OnClose opened something that closes
+            // it again), is left alone.
+            if (!gameObject.activeSelf || m_isClosing)
             {
                 return;
             }
-            OnClose(arg);
-            gameObject.SetActive(false);
+            m_isClosing = true;
+            try
+            {
+                OnClose(arg);
+                gameObject.SetActive(false);
+            }
+            finally
+            {
+                m_isClosing = false;
+            }
         }
+
+        private bool m_isClosing;
     }
 
     /// <summary>A full screen; one is shown at a time. Its back button calls OnBtnGoBack.</summary>

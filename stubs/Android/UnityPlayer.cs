@@ -94,6 +94,35 @@ namespace com.unity3d.player
             UnityPlayer.UnitySendMessage(ChannelHelperName, "AndroidCall_OnRspToLogin", "true@" + session + "@" + GetChannelStr());
         }
 
+        /// <summary>
+        /// Only a test sets this: the billing stand-in then reports the next purchases as paid.
+        /// No start, setting or typed command sets it; billing answers unpaid.
+        /// </summary>
+        public static bool PaysForTest;
+        /// <summary>Every pay order billing was handed, in order.</summary>
+        public static readonly List<string> PayOrders = new List<string>();
+
+        /// <summary>
+        /// Billing (a service that is not rebuilt): it answers unpaid, so nothing is granted.
+        /// When a test has set PaysForTest, it tells the order's notify address that it was paid.
+        /// </summary>
+        public void ToBuyWithPrice(string json)
+        {
+            lock (PayOrders) PayOrders.Add(json);
+            using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(json))
+            {
+                var root = doc.RootElement;
+                string order = root.TryGetProperty("orderID", out var o) ? o.GetString() : "";
+                Console.WriteLine("[Java] billing: order " + order + ", fee " + (root.TryGetProperty("fee", out var f) ? f.ToString() : "") + (PaysForTest ? ": paid (test)" : ": unpaid"));
+                if (!PaysForTest || !root.TryGetProperty("notifyURL", out var url)) return;
+                using (var http = new System.Net.Http.HttpClient())
+                {
+                    var form = new System.Net.Http.FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("orderID", order) });
+                    http.PostAsync(url.GetString(), form).Wait();
+                }
+            }
+        }
+
         /// <summary>Java receives the text of an HTTP reply the game posted for it.</summary>
         public void HandleHttpPostData(string text)
         {

@@ -43,6 +43,7 @@ namespace ElmeTia.Servers
             RegisterLogin();
             RegisterAccount();
             RegisterMail();
+            RegisterStore();
             RegisterGame();
         }
 
@@ -75,6 +76,7 @@ namespace ElmeTia.Servers
 
         partial void RegisterAccount();
         partial void RegisterMail();
+        partial void RegisterStore();
 
         // ---------------- platform server ----------------
 

@@ -94,6 +94,17 @@ namespace ElmeTia.Tests
             return port;
         }
 
+        /// <summary>Sets a static field of the program's (a test's own hook, such as the billing stand-in's).</summary>
+        public void SetStatic(string type, string field, object value)
+        {
+            foreach (Assembly a in m_alc.Assemblies)
+            {
+                Type t = a.GetType(type);
+                if (t != null) { t.GetField(field).SetValue(null, value); return; }
+            }
+            throw new ArgumentException("no type " + type);
+        }
+
         /// <summary>A typed command, as the player types it; returns what the program prints.</summary>
         public string Do(string command) { return (string)m_run.Invoke(m_driver, new object[] { command }); }
 

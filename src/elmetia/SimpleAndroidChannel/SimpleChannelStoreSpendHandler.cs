@@ -27,7 +27,7 @@ namespace ElmeTia.SimpleAndroidChannel
             WWWForm form = new WWWForm();
             form.AddField("sessionID", Singleton<PlatformServerOnlineManager>.Instance.SessionID);
             form.AddField("payItemID", poiID.ToString());
-            form.AddField("fee", string.Format("{0:N2}", price));
+            form.AddField("fee", price.ToString("F2", System.Globalization.CultureInfo.InvariantCulture));
             UnityWebRequest payOrder = UnityWebRequest.Post(MonoSingleton<SimpleAndroidChannelHelper>.Instance.HttpPayorderURL, form);
             yield return payOrder.SendWebRequest();
             if (payOrder.isNetworkError || payOrder.isHttpError)
@@ -40,7 +40,7 @@ namespace ElmeTia.SimpleAndroidChannel
                 string text = payOrder.downloadHandler.text;
                 DebugHelper.Log("ChannelHttpQueryPayOrderID success, {0}", new object[] { text });
                 JsonData data = JsonMapper.ToObject(text);
-                data["fee"] = string.Format("{0:N2}", price);
+                data["fee"] = price.ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
                 MonoSingleton<SimpleAndroidChannelHelper>.Instance.JavaMainActivity.Call("ToBuyWithPrice", new object[] { data.ToJson() });
             }
         }

@@ -1,0 +1,38 @@
+using System.Linq;
+using ElmeTia.Servers;
+using Xunit;
+
+namespace ElmeTia.Tests
+{
+    public class StoreTests
+    {
+        [Fact]
+        public void UnpaidGrantsNothingAndAPaidPurchaseGrantsPopsTheRewardsAndHidesTheOneTimePack()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.LoginAsGuest();
+                Assert.True(game.UntilShown("[UIWndMailBox]"), game.Show());
+                Player p = game.Servers.State.Players.Single();
+                long before = p.Score;
+
+                game.Do("click BtnFirstPay");
+                Assert.True(game.UntilShown("[UIWndPayGiftPack]"), game.Show());
+                game.Do("click BtnBuy");
+                Assert.True(game.Until(() => game.Servers.Orders.Count == 1), game.Show());
+                game.Wait(1f);
+                Assert.Equal(before, p.Score);
+                Assert.Empty(p.Bought);
+
+                game.SetStatic("com.unity3d.player.UnityPlayerActivity", "PaysForTest", true);
+                game.Do("click BtnFirstPay");
+                game.Do("click BtnBuy");
+                Assert.True(game.UntilShown("[UIwidgetGetItems]"), game.Show());
+                Product pack = game.Servers.Products.Single(x => x.ID == 100);
+                Assert.Equal(before + pack.Gold, p.Score);
+                Assert.True(game.Until(() => !game.Show().Contains("BtnFirstPay")), game.Show());
+                Assert.Contains("BtnNewPlayerBuy", game.Show());
+            }
+        }
+    }
+}

@@ -228,8 +228,16 @@ namespace ElmeTia.Host
             string target = sp < 0 ? rest : rest.Substring(0, sp);
             string text = sp < 0 ? "" : rest.Substring(sp + 1);
             GameObject go = Find(target);
+            Slider slider = go?.GetComponent<Slider>();
+            if (slider != null)
+            {
+                // A slider takes a typed value as the finger would drag it there.
+                slider.value = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+                Frame();
+                return target + " = " + slider.value;
+            }
             InputField input = go?.GetComponent<InputField>();
-            if (input == null) return "no input field: " + target;
+            if (input == null) return "no input field or slider: " + target;
             input.text = text;
             input.onEndEdit.Invoke(input.text);
             Frame();

@@ -44,6 +44,7 @@ namespace ElmeTia.Servers
             RegisterAccount();
             RegisterMail();
             RegisterStore();
+            RegisterBank();
             RegisterGame();
         }
 
@@ -77,6 +78,7 @@ namespace ElmeTia.Servers
         partial void RegisterAccount();
         partial void RegisterMail();
         partial void RegisterStore();
+        partial void RegisterBank();
 
         // ---------------- platform server ----------------
 

@@ -21,6 +21,8 @@ namespace ElmeTia.Servers
         public string Phone = "";
         /// <summary>Bag: item id to count.</summary>
         public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
+        /// <summary>Whether the player sits in a game room now.</summary>
+        public bool InGame;
         /// <summary>The login link the player is on now.</summary>
         public Conn LoginConn;
     }

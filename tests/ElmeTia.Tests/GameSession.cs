@@ -95,12 +95,16 @@ namespace ElmeTia.Tests
         }
 
         /// <summary>Sets a static field of the program's (a test's own hook, such as the billing stand-in's).</summary>
-        public void SetStatic(string type, string field, object value)
+        public void SetStatic(string type, string field, object value) { StaticField(type, field).SetValue(null, value); }
+
+        public object GetStatic(string type, string field) { return StaticField(type, field).GetValue(null); }
+
+        private FieldInfo StaticField(string type, string field)
         {
             foreach (Assembly a in m_alc.Assemblies)
             {
                 Type t = a.GetType(type);
-                if (t != null) { t.GetField(field).SetValue(null, value); return; }
+                if (t != null) return t.GetField(field);
             }
             throw new ArgumentException("no type " + type);
         }

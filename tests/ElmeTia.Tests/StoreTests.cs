@@ -19,7 +19,8 @@ namespace ElmeTia.Tests
                 game.Do("click BtnFirstPay");
                 Assert.True(game.UntilShown("[UIWndPayGiftPack]"), game.Show());
                 game.Do("click BtnBuy");
-                Assert.True(game.Until(() => game.Servers.Orders.Count == 1), game.Show());
+                var billed = (System.Collections.IList)game.GetStatic("com.unity3d.player.UnityPlayerActivity", "PayOrders");
+                Assert.True(game.Until(() => billed.Count == 1), game.Show());
                 game.Wait(1f);
                 Assert.Equal(before, p.Score);
                 Assert.Empty(p.Bought);

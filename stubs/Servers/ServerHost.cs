@@ -45,6 +45,7 @@ namespace ElmeTia.Servers
             RegisterMail();
             RegisterStore();
             RegisterBank();
+            RegisterVip();
             RegisterGame();
         }
 
@@ -79,6 +80,7 @@ namespace ElmeTia.Servers
         partial void RegisterMail();
         partial void RegisterStore();
         partial void RegisterBank();
+        partial void RegisterVip();
 
         // ---------------- platform server ----------------
 

@@ -104,9 +104,11 @@ namespace ElmeTia.Module
             GetVIPModule().OnRsqDoVipScoreAwardEvent.RemoveListener(OnRsqGetBenefitScoreCoin);
             UIAPI.CloseDoingWaitMessage("AskGetBenefitScoreCoin");
 
-            // This shows the score whatever the result code is, unlike the salary path, which only
-            // shows it on OK.
-            UIAPI.ShowGetItems(new UIwidgetGetItems.ItemsInfo { ScoreCoin = doVipScoreAward.score});
+            // Like the salary path, the score shows only on OK.
+            if (DoVipScoreAward.RetCode.RC_OK == doVipScoreAward.code)
+            {
+                UIAPI.ShowGetItems(new UIwidgetGetItems.ItemsInfo { ScoreCoin = doVipScoreAward.score});
+            }
         }
         #endregion
     }

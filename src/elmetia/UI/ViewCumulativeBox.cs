@@ -137,8 +137,8 @@ namespace ElmeTia.UI
                 });
             }   
 
-            // The box is drawn open here, but m_isOpen is not set, so the open flag still comes
-            // only from SetData.
+            // Taken: drawn open, and a second tap says so instead of claiming again.
+            m_isOpen = true;
             SetOpen(true);
         }
     }

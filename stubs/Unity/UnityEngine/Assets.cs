@@ -122,14 +122,16 @@ namespace UnityEngine
                 foreach (JsonElement k in kids.EnumerateArray()) BuildView(k, go.transform, path);
             Component c = null;
             if (e.TryGetProperty("component", out JsonElement ct)) c = go.AddComponent(FindType(ct.GetString()) ?? throw new Exception("view " + path + ": no component " + ct.GetString()));
+            HashSet<string> given = new HashSet<string>();
             if (c != null && e.TryGetProperty("fields", out JsonElement fields))
                 foreach (JsonProperty p in fields.EnumerateObject())
                 {
                     FieldInfo f = AllFields(c.GetType()).FirstOrDefault(x => x.Name == p.Name);
                     if (f == null) throw new Exception("view " + path + ": no field " + p.Name);
-                    f.SetValue(c, ViewValue(p.Value, f.FieldType, go));
+                    f.SetValue(c, p.Value.ValueKind == JsonValueKind.Null ? null : ViewValue(p.Value, f.FieldType, go));
+                    given.Add(p.Name);
                 }
-            if (c != null) Fill(c, 0);
+            if (c != null) Fill(c, 0, false, given);
             if (e.TryGetProperty("active", out JsonElement act) && !act.GetBoolean()) go.m_activeSelf = false;
             return go;
         }
@@ -173,13 +175,22 @@ namespace UnityEngine
         public static void Wire(Component c) { Fill(c, 0, true); }
 
         /// <summary>Fills each null serialized field of a component type with a blank child named after the field.</summary>
-        private static void Fill(Component c, int depth, bool scene = false)
+        private static void Fill(Component c, int depth, bool scene = false, HashSet<string> given = null)
         {
             if (depth > 3) return;
             foreach (FieldInfo f in AllFields(c.GetType()))
             {
                 if (!IsSerialized(f) || f.DeclaringType.Assembly == typeof(Object).Assembly && f.Name.StartsWith("m_")) continue;
+                if (given != null && given.Contains(f.Name)) continue;
                 Type ft = f.FieldType;
+                // Missing art: a blank placeholder named after the field.
+                if ((ft == typeof(Sprite) || ft == typeof(AudioClip)) && f.GetValue(c) == null)
+                {
+                    Object art = (Object)Activator.CreateInstance(ft);
+                    art.name = f.Name;
+                    f.SetValue(c, art);
+                    continue;
+                }
                 if (f.GetValue(c) == null && ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
                 if (f.GetValue(c) == null && ft.IsArray) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
                 bool isGo = ft == typeof(GameObject);
@@ -209,7 +220,14 @@ namespace UnityEngine
                     f.SetValue(c, child);
                 }
                 else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, child.transform);
-                else { Component cc = child.AddComponent(ft); f.SetValue(c, cc); Fill(cc, depth + 1, scene); }
+                else
+                {
+                    Component cc = child.AddComponent(ft);
+                    // An image's missing art: a blank sprite named after the field.
+                    if (cc is UI.Image img && img.sprite == null) { img.sprite = new Sprite(); img.sprite.name = f.Name; }
+                    f.SetValue(c, cc);
+                    Fill(cc, depth + 1, scene);
+                }
             }
         }
 

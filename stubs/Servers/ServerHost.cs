@@ -148,6 +148,17 @@ namespace ElmeTia.Servers
                 c.Send(0x000200, NodeList());
             });
 
+            Login.On(0x000230, (c, data) =>
+            {
+                var req = data.NDeserialize<loginServer.server.c2s.GetVersionInfo>();
+                c.Send(0x000230, new loginServer.server.s2c.GetVersionInfo
+                {
+                    code = loginServer.server.s2c.GetVersionInfo.RetCode.RC_OK,
+                    appVersion = Settings.BigVersion,
+                    status = Settings.VersionStatus,
+                });
+            });
+
             Login.On(0x000220, (c, data) =>
             {
                 var err = data.NDeserialize<loginServer.server.c2s.ClientErrorMsg>();

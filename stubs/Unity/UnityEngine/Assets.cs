@@ -211,12 +211,16 @@ namespace UnityEngine
                     // carries that component and starts hidden.
                     TypeForPath("");
                     string key = c.GetType().Name + "#" + f.Name;
+                    bool template = false;
                     foreach (var kv in s_map)
                         if (kv.Key == key)
                         {
                             Fill(child.AddComponent(FindType(kv.Value)), depth + 1, scene);
                             child.m_activeSelf = false;
+                            template = true;
                         }
+                    // Any other object of the view shows as its missing art, named after the field.
+                    if (!template) { UI.Image img = child.AddComponent<UI.Image>(); img.sprite = new Sprite(); img.sprite.name = f.Name; }
                     f.SetValue(c, child);
                 }
                 else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(c, child.transform);

@@ -97,11 +97,15 @@ namespace ElmeTia.Servers
                 .Select(kv => kv.Split(new[] { '=' }, 2))
                 .Select(kv => WebUtility.UrlDecode(kv[0]) + "=" + (kv.Length > 1 ? WebUtility.UrlDecode(kv[1]) : ""));
             Console.WriteLine("[http] form {0}: {1}", path, string.Join("&", fields));
+            lock (Posts) Posts.Add(path + "?" + string.Join("&", fields));
             if (PostHandlers.TryGetValue(path, out var h)) return h(form);
             if (path == "/http") return string.Join("&", fields);
             status = 404;
             return "not found";
         }
+
+        /// <summary>Every form posted, as "path?k=v&amp;k=v".</summary>
+        public readonly System.Collections.Generic.List<string> Posts = new System.Collections.Generic.List<string>();
 
         /// <summary>Form handlers by path (the pay order and the like add theirs).</summary>
         public readonly System.Collections.Generic.Dictionary<string, Func<string, string>> PostHandlers = new System.Collections.Generic.Dictionary<string, Func<string, string>>();

@@ -2,6 +2,7 @@
 // (real Lua 5.4). Only what XLuaManager uses.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace XLua
@@ -38,11 +39,26 @@ namespace XLua
         {
             m_lua = new NLua.Lua();
             m_lua.State.Encoding = Encoding.UTF8;
+            m_lua.LoadCLRPackage();
+            // Types are found among the program's own assemblies (its load context) only.
+            System.Reflection.FieldInfo list = typeof(NLua.ObjectTranslator).GetField("assemblies", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            NLua.ObjectTranslator translator = (NLua.ObjectTranslator)typeof(NLua.Lua).GetProperty("Translator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance)?.GetValue(m_lua);
+            if (list != null && translator != null) list.SetValue(translator, ProgramAssemblies());
             m_lua["__xlua_env"] = this;
             // Modules are looked up through the loaders added with AddLoader, before Lua's own.
             m_lua.DoString(@"
 local env = __xlua_env
 __xlua_env = nil
+-- CS.Namespace.Type reaches the program's C# types, as in xLua.
+local function ns(prefix)
+    return setmetatable({}, { __index = function(t, k)
+        local full = prefix and (prefix .. '.' .. k) or k
+        local v = env:HasType(full) and luanet.import_type(full) or ns(full)
+        rawset(t, k, v)
+        return v
+    end })
+end
+CS = ns(nil)
 table.insert(package.searchers, 2, function(name)
     local src = env:LoadModule(name)
     if src == nil then return '\n\tno custom loader for ' .. name end
@@ -55,6 +71,18 @@ end)");
         public LuaTable Global { get { return new LuaTable((NLua.LuaTable)m_lua["_G"]); } }
 
         public void AddLoader(CustomLoader loader) { m_loaders.Add(loader); }
+
+        /// <summary>Called from Lua: whether the program (its own load context) has a type of that full name.</summary>
+        public bool HasType(string fullName)
+        {
+            foreach (var a in ProgramAssemblies()) if (a.GetType(fullName) != null) return true;
+            return false;
+        }
+
+        private static List<System.Reflection.Assembly> ProgramAssemblies()
+        {
+            return System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(LuaEnv).Assembly).Assemblies.ToList();
+        }
 
         /// <summary>Called from Lua's searcher: the source and path a loader finds for a module.</summary>
         public string LoadModule(string name)

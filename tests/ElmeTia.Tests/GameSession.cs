@@ -21,6 +21,10 @@ namespace ElmeTia.Tests
         public readonly ServerHost Servers;
         public readonly string Dir;
         private readonly bool m_ownsServers;
+        private readonly StringWriter m_log = new StringWriter();
+
+        /// <summary>What the program logged so far.</summary>
+        public string Log { get { lock (m_log) return m_log.ToString(); } }
 
         private sealed class Context : AssemblyLoadContext
         {
@@ -63,7 +67,7 @@ namespace ElmeTia.Tests
             m_alc = new Context();
             Assembly host = m_alc.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
             Assembly unity = m_alc.LoadFromAssemblyName(new AssemblyName("UnityEngine"));
-            if (Environment.GetEnvironmentVariable("ELMETIA_TEST_LOG") == null) unity.GetType("UnityEngine.Debug").GetField("Out").SetValue(null, TextWriter.Null);
+            if (Environment.GetEnvironmentVariable("ELMETIA_TEST_LOG") == null) unity.GetType("UnityEngine.Debug").GetField("Out").SetValue(null, m_log);
             Type boot = host.GetType("ElmeTia.Host.Boot");
             boot.GetMethod("Configure").Invoke(null, new object[]
             {
@@ -113,6 +117,19 @@ namespace ElmeTia.Tests
         public string Do(string command) { return (string)m_run.Invoke(m_driver, new object[] { command }); }
 
         public string Show() { return Do("show"); }
+
+        /// <summary>Runs a Lua chunk in the program's Lua (what the game's own Lua scripts do).</summary>
+        public void Lua(string chunk)
+        {
+            foreach (Assembly a in m_alc.Assemblies)
+            {
+                Type t = a.GetType("XLuaWay.XLuaManager");
+                if (t == null) continue;
+                object lua = t.GetProperty("Instance").GetValue(null);
+                t.GetMethod("SafeDoString").Invoke(lua, new object[] { chunk });
+                return;
+            }
+        }
 
         /// <summary>Runs frames until the condition holds, at most the real seconds given; true if it held.</summary>
         public bool Until(Func<bool> cond, float seconds = 20f)

@@ -103,6 +103,11 @@ namespace UnityEngine
             foreach (Component c in m_components) if (!c.m_destroyed && t.IsInstanceOfType(c)) return c;
             return null;
         }
+        public Component GetComponent(string type)
+        {
+            foreach (Component c in m_components) if (!c.m_destroyed && c.GetType().Name == type) return c;
+            return null;
+        }
         public bool TryGetComponent<T>(out T comp) { comp = GetComponent<T>(); return comp != null; }
         public T[] GetComponents<T>() { return m_components.Where(c => !c.m_destroyed && c is T).Cast<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
@@ -169,6 +174,7 @@ namespace UnityEngine
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
         public Component GetComponent(Type t) { return m_gameObject.GetComponent(t); }
+        public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool inactive) { return m_gameObject.GetComponentInChildren<T>(inactive); }

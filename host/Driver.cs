@@ -104,6 +104,13 @@ namespace ElmeTia.Host
                 sb.AppendLine("[notices]");
                 Describe(top, "", sb);
             }
+            // The game world's objects that can be tapped (those with a collider).
+            List<string> world = WorldTargets().Select(c => "  " + Path(c.gameObject)).ToList();
+            if (world.Count > 0)
+            {
+                sb.AppendLine("[world]");
+                foreach (string w in world) sb.AppendLine(w);
+            }
             return sb.ToString().TrimEnd();
         }
 
@@ -255,11 +262,28 @@ namespace ElmeTia.Host
             return parts[0] + (t.isOn ? " on" : " off");
         }
 
-        /// <summary>The mouse goes down and up over a world object, as a finger taps it.</summary>
+        private static IEnumerable<Collider> WorldTargets()
+        {
+            Transform ui = UIRoot.RootT;
+            foreach (Transform root in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects().Select(g => g.transform))
+                if (root != ui)
+                    foreach (Collider c in root.GetComponentsInChildren<Collider>())
+                        if (c.enabled && c.gameObject.activeInHierarchy) yield return c;
+        }
+
+        /// <summary>The mouse goes down and up over a world object (by its path as show prints it, or name), as a finger taps it.</summary>
         public string Tap(string name)
         {
-            GameObject go = FindAnywhere(name) ?? GameObject.Find(name);
+            string[] want = name.Trim('/').Split('/');
+            GameObject go = WorldTargets().Select(c => c.gameObject).FirstOrDefault(g => Matches(g.transform, want))
+                ?? GameObject.Find(name);
             if (go == null) return "no such object: " + name;
+            // A place with no collider of its own (a hole, say): tap what stands in it.
+            if (go.GetComponent<Collider>() == null)
+            {
+                Collider inside = go.GetComponentsInChildren<Collider>().FirstOrDefault(c => c.enabled);
+                if (inside != null) go = inside.gameObject;
+            }
             Camera cam = Camera.main;
             Vector3 screen = cam.WorldToScreenPoint(go.transform.position);
             Input.PointerDown(screen);

@@ -33,7 +33,8 @@ namespace ElmeTia.Game
         {
             foreach(var vobj in m_allRViewObjs)
             {
-                if(null!=vobj)
+                // A view that already went back to the pool (hidden there) is not released twice.
+                if(null!=vobj && vobj.GetGameObject().activeSelf)
                 {
                     ViewFactory.ReleaseView(vobj);
                 }

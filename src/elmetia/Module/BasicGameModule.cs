@@ -156,9 +156,9 @@ namespace ElmeTia.Module
         private void SitDown()
         {
             Singleton<ModuleManager>.Instance.GetModule<RoomTableModule>().OnRsqSitDownEvent.AddListener(new Action<UserSitDown.RetCode>(this.OnWaitSitDown));
-            // Seats at the fixed room and chair from GlobalConfig, not one picked from the table
-            // list.
-            Singleton<ModuleManager>.Instance.GetModule<RoomTableModule>().SitDown(GlobalConfig.TEST_Room, GlobalConfig.TEST_Chair);
+            // Seats at the table and chair quick start typed (GlobalConfig), or where the server puts
+            // the player when they are left unset.
+            Singleton<ModuleManager>.Instance.GetModule<RoomTableModule>().SitDown(GlobalConfig.TEST_Table, GlobalConfig.TEST_Chair);
         }
     }
 }

@@ -174,7 +174,7 @@ namespace ElmeTia.Module
         public void PlayNextLevel()
         {
             Singleton<ModuleManager>.Instance.GetModule<RoomTableModule>().OnRsqSitDownEvent.AddListener(new Action<UserSitDown.RetCode>(this.OnWaitSitDown));
-            Singleton<ModuleManager>.Instance.GetModule<RoomTableModule>().SitDown(GlobalConfig.TEST_Room, GlobalConfig.TEST_Chair);
+            Singleton<ModuleManager>.Instance.GetModule<RoomTableModule>().SitDown(GlobalConfig.TEST_Table, GlobalConfig.TEST_Chair);
         }
 
         public void PlayNextLevelAfterSuccess()

@@ -393,10 +393,8 @@ namespace ElmeTia.UI
         public int GetViewIndexByChairID(int chairID)
         {
             int _index = -1;
-            // TryGetValue sets _index to 0 when the key is missing, so an unmapped chair returns
-            // 0, not -1.
-            m_chairID2ViewIndex.TryGetValue(chairID, out _index);
-            return _index;
+            // An unmapped chair has no view: -1.
+            return m_chairID2ViewIndex.TryGetValue(chairID, out _index) ? _index : -1;
         }
 
         //判断椅子UI在左右哪边。相对自己就是Main；
@@ -477,9 +475,8 @@ namespace ElmeTia.UI
 
             }
             uiFX_T.transform.position = _pos;
-            // The returned value treats the world position as a screen point; callers in this file
-            // ignore it.
-            return UIRoot.UICam.ScreenToWorldPoint(_pos);
+            // The UI camera's world point, through the screen, in the main camera's world.
+            return UGUIUtils.MainCam.ScreenToWorldPoint(UIRoot.UICam.WorldToScreenPoint(_pos));
         }
         #endregion
 

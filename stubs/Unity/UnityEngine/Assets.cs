@@ -86,7 +86,7 @@ namespace UnityEngine
                         s_map.Add(new KeyValuePair<string, string>(kv[0].Trim(), kv[1].Trim()));
                     }
             }
-            foreach (var kv in s_map) if (!kv.Key.Contains('#') && path.StartsWith(kv.Key, StringComparison.OrdinalIgnoreCase)) return FindType(kv.Value);
+            foreach (var kv in s_map) if (!kv.Key.Contains('#') && path.StartsWith(kv.Key, StringComparison.OrdinalIgnoreCase)) return FindType(kv.Value.Split('+')[0]);
             string last = Path.GetFileNameWithoutExtension(path.Replace('\\', '/').Split('/').Last());
             Type t = FindType(last);
             if (t == null && last.Contains('_')) t = FindType(last.Substring(0, last.IndexOf('_')));
@@ -109,10 +109,29 @@ namespace UnityEngine
             string name = Path.GetFileNameWithoutExtension(path.Split('/').Last());
             GameObject go = new GameObject(name, true);
             if (t != null && !typeof(Transform).IsAssignableFrom(t)) Fill(go.AddComponent(t), 0);
+            // The map may name more components after a '+' (a collider, say).
+            foreach (var kv in s_map)
+                if (!kv.Key.Contains('#') && path.StartsWith(kv.Key, StringComparison.OrdinalIgnoreCase))
+                {
+                    foreach (string extra in kv.Value.Split('+').Skip(1))
+                    {
+                        // "Name:Type" is a child carrying that component; "Type" is one more on the object.
+                        string[] part = extra.Split(':');
+                        GameObject target = go;
+                        if (part.Length == 2)
+                        {
+                            target = new GameObject(part[0], true) { m_isAsset = false };
+                            target.transform.m_parent = go.transform;
+                            go.transform.m_children.Add(target.transform);
+                        }
+                        Fill(target.AddComponent(FindType(part.Last())), 0);
+                    }
+                    break;
+                }
             return go;
         }
 
-        // A view: { "component": "Type", "name": "..", "active": true, "fields": { "f": value }, "children": [ view, ... ] }
+        // A view: { "component": "Type", "also": [ "Type" ], "name": "..", "active": true, "fields": { "f": value }, "children": [ view, ... ] }
         private static GameObject BuildView(JsonElement e, Transform parent, string path)
         {
             string name = e.TryGetProperty("name", out JsonElement n) ? n.GetString() : Path.GetFileNameWithoutExtension(path.Split('/').Last());
@@ -122,6 +141,9 @@ namespace UnityEngine
                 foreach (JsonElement k in kids.EnumerateArray()) BuildView(k, go.transform, path);
             Component c = null;
             if (e.TryGetProperty("component", out JsonElement ct)) c = go.AddComponent(FindType(ct.GetString()) ?? throw new Exception("view " + path + ": no component " + ct.GetString()));
+            // More components on the same object: "also": [ "Type", ... ] (filled blank).
+            if (e.TryGetProperty("also", out JsonElement also))
+                foreach (JsonElement a in also.EnumerateArray()) Fill(go.AddComponent(FindType(a.GetString()) ?? throw new Exception("view " + path + ": no component " + a.GetString())), 1);
             HashSet<string> given = new HashSet<string>();
             if (c != null && e.TryGetProperty("fields", out JsonElement fields))
                 foreach (JsonProperty p in fields.EnumerateObject())

@@ -446,7 +446,11 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name { get; set; } }
+    public struct Scene
+    {
+        public string name { get; set; }
+        public GameObject[] GetRootGameObjects() { return Engine.AllObjects().Where(g => g.transform.parent == null).ToArray(); }
+    }
 
     public static class SceneManager
     {

@@ -1,0 +1,63 @@
+using System.Linq;
+using ElmeTia.Servers;
+using Xunit;
+
+namespace ElmeTia.Tests
+{
+    public class HammerGameTests
+    {
+        private static void EnterRoom(GameSession game)
+        {
+            game.LoginAsGuest();
+            game.Do("click BtnEnter01");
+            Assert.True(game.UntilShown("[UIBasicGamePage]"), game.Show());
+            Assert.True(game.UntilShown("BGManager/GameMap/Hole"), game.Show());
+        }
+
+        /// <summary>Taps every hole until the condition holds.</summary>
+        private static bool TapUntil(GameSession game, System.Func<bool> cond)
+        {
+            return game.Until(() =>
+            {
+                for (int h = 1; h <= ServerHost.Holes && !cond(); h++) game.Do("tap Hole" + h);
+                return cond();
+            }, 30);
+        }
+
+        [Fact]
+        public void TappingAMonsterSendsUserFireAndTheCatchPaysWhatTheServerComputed()
+        {
+            using (GameSession game = new GameSession())
+            {
+                EnterRoom(game);
+                Player p = game.Servers.State.Players.Single();
+                Link room = game.Servers.Games[0];
+                Assert.True(TapUntil(game, () => room.Received.Contains(0x020000)), game.Show());
+
+                // Hits go on until one catches: the score shown is then the server's.
+                long before = p.Score;
+                Assert.True(TapUntil(game, () => p.Score > before), game.Show());
+                Assert.True(game.UntilShown("m_viewMPI/Score: \"" + p.Score + "\""), game.Show() + "\nserver: " + p.Score);
+            }
+        }
+
+        [Fact]
+        public void WithTooFewCoinsAHitSendsNothing()
+        {
+            using (GameSession game = new GameSession())
+            {
+                EnterRoom(game);
+                Player p = game.Servers.State.Players.Single();
+                Seat seat = game.Servers.Rooms[100].Seats.Single();
+                lock (Link.StateLock)
+                {
+                    p.Score = 0;
+                    seat.Conn.Send(0x01FF01, new gameServer.misc.s2c.UserScore { userID = p.UserID, score = 0, insure = p.Insure, present = p.Present });
+                }
+                Assert.True(game.UntilShown("m_viewMPI/Score: \"0\""), game.Show());
+                Assert.True(TapUntil(game, () => game.Show().Contains("当前金币不足以使用该倍数的锤子")), game.Show());
+                Assert.DoesNotContain((uint)0x020000, game.Servers.Games[0].Received);
+            }
+        }
+    }
+}

@@ -176,6 +176,17 @@ namespace UnityEngine
                 return arr;
             }
             if (t == typeof(Sprite)) { Sprite s = new Sprite(); s.name = v.GetString(); return s; }
+            // A plain serializable object: its fields from the JSON object's members.
+            if (v.ValueKind == JsonValueKind.Object && t.IsClass && t != typeof(string))
+            {
+                object o = Activator.CreateInstance(t);
+                foreach (JsonProperty p in v.EnumerateObject())
+                {
+                    FieldInfo f = t.GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) ?? throw new Exception("no field " + p.Name + " in " + t.Name);
+                    f.SetValue(o, ViewValue(p.Value, f.FieldType, go));
+                }
+                return o;
+            }
             if (t.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString()) : Enum.ToObject(t, v.GetInt64());
             return JsonSerializer.Deserialize(v.GetRawText(), t);
         }

@@ -93,7 +93,7 @@ namespace ElmeTia.Host
             return go;
         }
 
-        /// <summary>The farm's map: holes with VFarmHole and a collider each, to be tapped.</summary>
+        /// <summary>The farm's map: holes with VFarmHole, each with a tap area (a collider on layer 11).</summary>
         private static GameObject BuildFarmMap(GameObject parent)
         {
             GameObject go = Child(parent, "FarmGameMap");
@@ -104,7 +104,10 @@ namespace ElmeTia.Host
                 GameObject hole = new GameObject("FarmHole" + (i + 1));
                 hole.transform.SetParent(go.transform, false);
                 hole.transform.localPosition = new Vector3((i % 3 - 1) * 3f, (1 - i / 3) * 2.5f, 0);
-                hole.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 1f);
+                // The tap area: a child collider on layer 11, as the farm's input looks for.
+                GameObject area = new GameObject("TapArea") { layer = 11 };
+                area.transform.SetParent(hole.transform, false);
+                area.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 1f);
                 VFarmHole vh = hole.AddComponent<VFarmHole>();
                 vh.PathID = i + 1;
                 Prefabs.Wire(vh);

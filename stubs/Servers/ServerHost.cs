@@ -46,6 +46,7 @@ namespace ElmeTia.Servers
             RegisterStore();
             RegisterBank();
             RegisterVip();
+            RegisterFarm();
             RegisterGame();
         }
 
@@ -81,6 +82,7 @@ namespace ElmeTia.Servers
         partial void RegisterStore();
         partial void RegisterBank();
         partial void RegisterVip();
+        partial void RegisterFarm();
 
         // ---------------- platform server ----------------
 

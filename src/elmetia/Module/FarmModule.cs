@@ -305,7 +305,7 @@ namespace ElmeTia.Module
             // old to new.
             var oldExp = FarmGameUtil.GetMessageExpByExp(m_myFarmInfo.info.exp, m_farmConfig);
             m_myFarmInfo.info.exp += addExp;
-            var newExp = FarmGameUtil.GetMessageExpByLv(m_myFarmInfo.info.exp, m_farmConfig);
+            var newExp = FarmGameUtil.GetMessageExpByExp(m_myFarmInfo.info.exp, m_farmConfig);
             // New slots are unlocked in the scene only while the player's own zoo is shown. The
             // exp total is still updated when visiting.
             if (m_gameplayFarm.IsSelfFarm) {

@@ -111,9 +111,10 @@ namespace ElmeTia.UI.Farm
             SysaRix.EG_Unity.UI.UIRoot.AddChildDycLowLayer(bubbleGO.transform);
             bubbleGO.transform.localScale = Vector3.one;
             bubbleGO.GetComponent<ViewBubbleNumber>().SetNumber(bubbleNum, isShowAdd);
-            // The bubble is offset from the world point before being projected to screen. Weight
-            // uses y 0.45 against 0.3 for experience, so the two bubbles do not overlap.
-            bubbleGO.transform.position = SysaRix.EG_Unity.UI.UIRoot.UICam.WorldToScreenPoint(BubbleWorldPos + new Vector3(1.2f, 0.3f, 0));
+            // The bubble is offset from the world point, then placed at that point as the UI camera
+            // sees it. Weight uses y 0.45 against 0.3 for experience, so the two bubbles do not
+            // overlap.
+            bubbleGO.transform.position = ElmeTia.Utils.UGUIUtils.MainWorldPosToUICamWorldPos(BubbleWorldPos + new Vector3(1.2f, 0.3f, 0));
             bubbleGO.GetComponent<ViewBubbleNumber>().StartShow();
         }
 
@@ -127,7 +128,7 @@ namespace ElmeTia.UI.Farm
             SysaRix.EG_Unity.UI.UIRoot.AddChildDycLowLayer(bubbleGO.transform);
             bubbleGO.transform.localScale = Vector3.one;
             bubbleGO.GetComponent<ViewBubbleNumber>().SetNumber(bubbleNum, isShowAdd);
-            bubbleGO.transform.position = SysaRix.EG_Unity.UI.UIRoot.UICam.WorldToScreenPoint(BubbleWorldPos + new Vector3(1.2f, 0.45f, 0));
+            bubbleGO.transform.position = ElmeTia.Utils.UGUIUtils.MainWorldPosToUICamWorldPos(BubbleWorldPos + new Vector3(1.2f, 0.45f, 0));
             bubbleGO.GetComponent<ViewBubbleNumber>().StartShow();
         }
 

@@ -78,15 +78,8 @@ namespace ElmeTia.UI.Farm
         {
             m_farmModule.OnRsqOperateOpenStateEvent.AddListener(OnRsqOperateOpenState);
 
-            if(ViewSwitchBtn.EStateSwitch.Right == stateSwitch)
-            {
-                // Right is the open state, so false is sent for Right and true for Left.
-                m_farmModule.OperateOpenState(false);
-            }
-            else
-            {
-                m_farmModule.OperateOpenState(true);
-            }
+            // Right is the open state: open for Right, closed for Left.
+            m_farmModule.OperateOpenState(ViewSwitchBtn.EStateSwitch.Right == stateSwitch);
         }
 
         private void OnRsqOperateOpenState(loginServer.farm.s2c.operateOpenState operateOpenState)

@@ -98,11 +98,13 @@ namespace ElmeTia.Host
                 sb.AppendLine(string.Format("[{0}] {1}", p.GetType().Name, p.name));
                 Describe(p.transform, "", sb);
             }
-            Transform top = UIRoot.RootT.Find("DycTopLayer");
-            if (top != null && top.childCount > 0)
+            foreach (var layer in new[] { new[] { "DycLowLayer", "[effects]" }, new[] { "DycTopLayer", "[notices]" } })
             {
-                sb.AppendLine("[notices]");
-                Describe(top, "", sb);
+                Transform t = UIRoot.RootT.Find(layer[0]);
+                if (t == null) continue;
+                StringBuilder part = new StringBuilder();
+                Describe(t, "", part);
+                if (part.Length > 0) sb.AppendLine(layer[1]).Append(part);
             }
             // The game world's objects that can be tapped (those with a collider).
             List<string> world = WorldTargets().Select(c => "  " + Path(c.gameObject)).ToList();

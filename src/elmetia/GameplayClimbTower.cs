@@ -77,11 +77,10 @@ namespace ElmeTia
             AudioManager.Instance.PlayMusic(AudioManager.Instance.GameplayClimbTowerMusic);
 
 			m_gameMSH.Init();
-			m_HMGameCoreHandler.Init();
-
-            // Monsters left on the map from an earlier level are cleared before the player
-            // component is attached or reused.
+            // Monsters left on the map from an earlier level are cleared while the core still
+            // tracks them, before Init resets the map.
             m_HMGameCoreHandler.ClearAllMonsters();
+			m_HMGameCoreHandler.Init();
 
             m_gameMainPlayer = m_HMGameCoreHandler.GameMap.gameObject.GetComponent<HMClimbTowerMainPlayer>();
             if (null == m_gameMainPlayer)

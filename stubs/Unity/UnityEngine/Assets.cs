@@ -248,9 +248,17 @@ namespace UnityEngine
                     foreach (var kv in s_map)
                         if (kv.Key == key)
                         {
-                            Fill(child.AddComponent(FindType(kv.Value)), depth + 1, scene);
-                            child.m_activeSelf = false;
                             template = true;
+                            if (kv.Value.StartsWith(">"))
+                            {
+                                // The template is the prefab of that path (a view), hidden.
+                                c.transform.m_children.Remove(child.transform);
+                                child = (GameObject)Clone(Load(kv.Value.Substring(1)), c.transform);
+                                child.name = f.Name;
+                                child.m_isAsset = false;
+                            }
+                            else Fill(child.AddComponent(FindType(kv.Value)), depth + 1, scene);
+                            child.m_activeSelf = false;
                         }
                     // Any other object of the view shows as its missing art, named after the field.
                     if (!template) { UI.Image img = child.AddComponent<UI.Image>(); img.sprite = new Sprite(); img.sprite.name = f.Name; }

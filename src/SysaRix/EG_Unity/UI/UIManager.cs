@@ -35,18 +35,15 @@ namespace SysaRix.EG_Unity.UI
         }
 
         /// <summary>
-        /// When another page is about to open, closes the page shown now with its windows and
+        /// When a page is about to open (again), closes the page shown now with its windows and
         /// widgets; the dynamic ones (opened with isDyc, such as the wait message) stay.
         /// </summary>
         public void CustomOpenPagePropose(string name, object arg)
         {
             string newName = UIRoot.GetNameUseForFind(name);
-            if (m_curPageName != newName)
+            foreach (UIPanel panel in m_panels.Values.ToList())
             {
-                foreach (UIPanel panel in m_panels.Values.ToList())
-                {
-                    if (null != panel && panel.IsOpen && panel.name != newName && !m_dycPanels.Contains(panel.name)) panel.Close(arg);
-                }
+                if (null != panel && panel.IsOpen && panel.name != newName && !m_dycPanels.Contains(panel.name)) panel.Close(arg);
             }
             m_curPageName = newName;
         }

@@ -43,8 +43,8 @@ namespace ElmeTia.UI.ClimbTowerGame
                 
             } while (temp > 0);
             
-            // The last image in the list is never assigned here.
-            for (int i = 0; i < m_imageNums.Count - 1; i++)
+            // Every digit image is set, the unused high ones to 0.
+            for (int i = 0; i < m_imageNums.Count; i++)
             {
                 if (i >= ints.Count)
                 {

@@ -28,7 +28,7 @@ namespace ElmeTia.Servers
         /// <summary>Catches that win a level: the level plus two.</summary>
         public static int TargetOf(int scene) { return scene + 2; }
         /// <summary>Seconds a level lasts.</summary>
-        public int TowerSeconds = 30;
+        public int TowerSeconds = 60;
         public long PoolScore = 100000;
         private readonly Dictionary<Seat, TowerRun> m_towerRuns = new Dictionary<Seat, TowerRun>();
 
@@ -93,6 +93,7 @@ namespace ElmeTia.Servers
                     c.Send(0x020106, new tower.s2c.CatchMonster { chairID = s.Chair, monster = new tower.s2c.Monster { monsterKindID = m.Kind, monsterID = m.ID, pathID = m.Path }, score = pay, multi = m.Multi });
                 }
                 c.Send(0x020108, new tower.s2c.ChangeUserScore { chairID = s.Chair, score = s.Player.Score });
+                c.Send(0x01FF01, new gameServer.misc.s2c.UserScore { userID = s.Player.UserID, score = s.Player.Score, insure = s.Player.Insure, present = s.Player.Present });
                 c.Send(0x010602, new TowerPoolInfo { score = PoolScore });
                 if (run.Catches >= run.Target) FinishLevel(r, s, run, true);
             });
@@ -110,6 +111,7 @@ namespace ElmeTia.Servers
             {
                 s.Player.Score += (long)(t.score * multi + 0.5f);
                 if (run.SceneID == s.Player.TowerScene && s.Player.TowerScene < TowerLevels) s.Player.TowerScene++;
+                s.Conn.Send(0x01FF01, new gameServer.misc.s2c.UserScore { userID = s.Player.UserID, score = s.Player.Score, insure = s.Player.Insure, present = s.Player.Present });
             }
             s.Conn.Send(0x020102, new tower.s2c.FinalCalc { result = won ? 1 : 0, score = won ? t.score : 0, multi = multi, memberOrder = s.Player.MemberOrder, sceneID = run.SceneID, useTime = TowerSeconds - (int)Math.Max(0, (run.Until - DateTime.Now).TotalSeconds) });
         }

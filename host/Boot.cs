@@ -34,6 +34,7 @@ namespace ElmeTia.Host
             }
             if (settings.TryGetValue("persistent", out v)) Application.persistentDataPath = v;
             if (settings.TryGetValue("streaming", out v)) Application.streamingAssetsPath = v;
+            if (settings.TryGetValue("device-id", out v)) com.unity3d.player.UnityPlayerActivity.Settings["DeviceId"] = v;
         }
 
         /// <summary>Installs StreamingAssets from res/ (as the app package would) and builds the scene.</summary>

@@ -9,7 +9,7 @@ namespace ElmeTia.Host
     /// The start: builds the boot scene, runs frames in real time and reads the player's typed
     /// commands from standard input (a file of them can be piped in).
     /// Arguments: --platform-port N, --login-port N, --http-port N (the servers stand-in's),
-    /// --persistent DIR, --streaming DIR (the app's folders).
+    /// --persistent DIR, --streaming DIR (the app's folders), --device-id ID (the guest's device).
     /// </summary>
     public static class Program
     {

@@ -218,17 +218,18 @@ namespace ElmeTia.Servers
                 Player p = c.Player;
                 var a = AwardFor(req.awardType, req.memberOrder, p);
                 bool ok = req.memberOrder == p.MemberOrder && a.usedNum < a.maxNum && (req.awardType != BenefitType || p.Score + p.Insure <= a.userMaxScore);
+                int pay = ok ? PayOf(req.awardType, a.maxAwardScore, p) : 0;
                 if (ok)
                 {
                     string key = req.awardType + ":" + req.memberOrder;
                     p.ClaimsToday[key] = (p.ClaimsToday.TryGetValue(key, out int n) ? n : 0) + 1;
-                    p.Score += a.maxAwardScore;
+                    p.Score += pay;
                 }
                 c.Send(0x010301, new gameServer.exchange.s2c.DoVipScoreAward
                 {
                     code = ok ? gameServer.exchange.s2c.DoVipScoreAward.RetCode.RC_OK : gameServer.exchange.s2c.DoVipScoreAward.RetCode.RC_ERROR,
                     msg = ok ? "" : "不满足领取条件",
-                    score = ok ? a.maxAwardScore : 0,
+                    score = pay,
                     usedTimes = ok ? a.usedNum + 1 : a.usedNum,
                     awardType = req.awardType,
                     memberOrder = req.memberOrder,
@@ -289,6 +290,17 @@ namespace ElmeTia.Servers
         /// <summary>Gift items: id to price.</summary>
         public readonly Dictionary<int, int> Gifts = new Dictionary<int, int> { { 1, 100 }, { 2, 500 }, { 3, 1000 }, { 4, 5000 } };
         private static readonly string[] Phrases = { "大家好！", "快点吧，等得花都谢了", "又打中了，哈哈", "运气真好", "再见了" };
+
+        /// <summary>A change made on the login server (the safe box, say) reaches the rooms the player sits in.</summary>
+        private void PushScoreToRooms(Player p)
+        {
+            foreach (Room r in Rooms.Values)
+                foreach (Seat s in r.Seats.Where(x => x.Player == p && x.Chair != 0xffff).ToList())
+                {
+                    s.Conn.Send(0x01FF01, new gameServer.misc.s2c.UserScore { userID = p.UserID, score = p.Score, insure = p.Insure, present = p.Present });
+                    if (r.NodeID != TowerNode) ToTable(r, s.Table, 0x020007, new elmetia.s2c.ChangeUserScore { chairID = s.Chair, score = p.Score });
+                }
+        }
 
         partial void RegisterTowerRoom(Link room, Room r);
         partial void StartTowerLevel(Room r, Seat s);

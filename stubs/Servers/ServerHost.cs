@@ -264,6 +264,7 @@ namespace ElmeTia.Servers
                 memberOrder = p.MemberOrder,
                 insureScore = p.Insure,
             });
+            PushScoreToRooms(p);
         }
 
         public void PushBag(Player p)

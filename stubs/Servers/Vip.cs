@@ -38,8 +38,14 @@ namespace ElmeTia.Servers
                 // A level above the player's is shown as one to buy.
                 usedNum = level > p.MemberOrder ? -1 : used,
                 userMaxScore = salary ? 0 : 2000,
-                maxAwardScore = salary ? 1000 * level : 1000 + 500 * level,
+                maxAwardScore = salary ? 1000 * level : 5000 + 1000 * level,
             };
+        }
+
+        /// <summary>What a claim pays: the salary in full; the benefit tops the coins and box up to its top.</summary>
+        public static int PayOf(int type, int maxAwardScore, Player p)
+        {
+            return type == BenefitType ? (int)Math.Max(0, maxAwardScore - (p.Score + p.Insure)) : maxAwardScore;
         }
 
         /// <summary>The week's sign-in awards, the cumulative boxes and the VIP multiples.</summary>
@@ -75,17 +81,18 @@ namespace ElmeTia.Servers
                     : award.usedNum >= award.maxNum ? "今日已领取"
                     : req.awardType == BenefitType && p.Score + p.Insure > award.userMaxScore ? "金币高于领取条件"
                     : null;
+                int pay = why == null ? PayOf(req.awardType, award.maxAwardScore, p) : 0;
                 if (why == null)
                 {
                     string key = req.awardType + ":" + req.memberOrder;
                     p.ClaimsToday[key] = (p.ClaimsToday.TryGetValue(key, out int n) ? n : 0) + 1;
-                    p.Score += award.maxAwardScore;
+                    p.Score += pay;
                 }
                 c.Send(0x000402, new DoVipScoreAward
                 {
                     code = why == null ? DoVipScoreAward.RetCode.RC_OK : DoVipScoreAward.RetCode.RC_ERROR,
                     msg = why ?? "",
-                    score = why == null ? award.maxAwardScore : 0,
+                    score = pay,
                     usedTimes = why == null ? award.usedNum + 1 : award.usedNum,
                     awardType = req.awardType,
                     memberOrder = req.memberOrder,

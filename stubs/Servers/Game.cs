@@ -18,6 +18,8 @@ namespace ElmeTia.Servers
         public Conn Conn;
         public int Table = 0xffff, Chair = 0xffff;
         public int Bet = 1;
+        /// <summary>The table last stood up from: a sit-down left to the server goes elsewhere if it can (next table).</summary>
+        public int LeftTable = -1;
         /// <summary>The link's room.</summary>
         public Room Room;
     }
@@ -113,7 +115,7 @@ namespace ElmeTia.Servers
                 var code = gameServer.table.s2c.UserSitDown.RetCode.RC_OK;
                 int table = req.tableID, chair = req.chairID;
                 if (table == 0xffff || table < 0 || table >= Room.Tables)
-                    table = Enumerable.Range(0, Room.Tables).FirstOrDefault(t => r.AtTable(t).Count() < Room.Chairs);
+                    table = Enumerable.Range(0, Room.Tables).OrderBy(t => t == s.LeftTable).FirstOrDefault(t => r.AtTable(t).Count() < Room.Chairs);
                 if (chair == 0xffff || chair < 1 || chair > Room.Chairs)
                     chair = Enumerable.Range(1, Room.Chairs).Where(ch => !r.AtTable(table).Any(o => o.Chair == ch)).DefaultIfEmpty(-1).First();
                 if (chair < 0 || r.AtTable(table).Any(o => o.Chair == chair && o != s)) code = gameServer.table.s2c.UserSitDown.RetCode.RC_ROOM_FULL;
@@ -335,7 +337,7 @@ namespace ElmeTia.Servers
         {
             if (s.Chair != 0xffff)
             {
-                int table = s.Table;
+                int table = s.LeftTable = s.Table;
                 foreach (Seat o in r.Seats) o.Conn.Send(0x010201, new gameServer.table.s2c.UserStatus { userID = s.Player.UserID, tableID = 0xffff, chairID = 0xffff, userStatus = logout ? 0 : 1 });
                 s.Table = s.Chair = 0xffff;
                 if (!r.AtTable(table).Any()) r.Monsters.Remove(table);

@@ -59,7 +59,7 @@ namespace ElmeTia.Tests
         }
 
         /// <summary>Boots the program; with no servers given it starts its own. A folder given is reused (a new start of the same install).</summary>
-        public GameSession(ServerHost servers = null, string dir = null, bool platformUp = true)
+        public GameSession(ServerHost servers = null, string dir = null, bool platformUp = true, string deviceId = "elmetia-device-0001")
         {
             m_ownsServers = servers == null;
             Servers = servers ?? StartServers();
@@ -78,6 +78,7 @@ namespace ElmeTia.Tests
                     { "http", Servers.HttpPort.ToString() },
                     { "persistent", Path.Combine(Dir, "persistent") },
                     { "streaming", Path.Combine(Dir, "StreamingAssets") },
+                    { "device-id", deviceId },
                 },
             });
             Type driverType = host.GetType("ElmeTia.Host.Driver");

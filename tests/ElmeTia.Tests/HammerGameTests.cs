@@ -59,5 +59,30 @@ namespace ElmeTia.Tests
                 Assert.DoesNotContain((uint)0x020000, game.Servers.Games[0].Received);
             }
         }
+
+        [Fact]
+        public void AGiftToAnotherPlayersSeatCostsItsPriceAndReachesThatPlayer()
+        {
+            using (var servers = GameSession.StartServers())
+            using (GameSession a = new GameSession(servers))
+            using (GameSession b = new GameSession(servers, deviceId: "second-device"))
+            {
+                EnterRoom(a);
+                EnterRoom(b);
+                Player pb = servers.State.Players.Single(p => p.NickName != "游客1001");
+                Assert.True(b.UntilShown("/m_uiUserName: \"游客1001\""), b.Show());
+                string seat = b.Show().Split('\n').First(l => l.Contains("/m_uiUserName: \"游客1001\"")).Trim().Split('/')[0];
+                long before = pb.Score;
+
+                b.Do("click " + seat + "/BtnOpenInfo");
+                Assert.True(b.UntilShown("Gift2/m_textScoreCoin: \"500\""), b.Show());
+                b.Do("click Gift2/m_btnUse");
+                Assert.True(b.Until(() => pb.Score == before - 500), b.Show());
+                Assert.True(b.UntilShown("m_viewMPI/Score: \"" + (before - 500) + "\""), b.Show());
+                Assert.True(a.Until(() => a.Log.Contains("UI/GameCharm/CharmItemFX/")), a.Log);
+                a.Wait(1);
+                Assert.DoesNotContain("[Exception]", a.Log);
+            }
+        }
     }
 }

@@ -37,7 +37,8 @@ namespace ElmeTia.Tests
                 // Hits go on until one catches: the score shown is then the server's.
                 long before = p.Score;
                 Assert.True(TapUntil(game, () => p.Score > before), game.Show());
-                Assert.True(game.UntilShown("m_viewMPI/Score: \"" + p.Score + "\""), game.Show() + "\nserver: " + p.Score);
+                // (A hit still on its way may move it once more.)
+                Assert.True(game.Until(() => game.Show().Contains("m_viewMPI/Score: \"" + p.Score + "\"")), game.Show() + "\nserver: " + p.Score);
             }
         }
 

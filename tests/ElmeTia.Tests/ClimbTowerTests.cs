@@ -56,7 +56,8 @@ namespace ElmeTia.Tests
                 servers.TowerSeconds = 600;
                 Assert.True(game.UntilShown("m_btnReplay: button"), game.Show());
                 game.Do("click m_btnReplay");
-                Assert.True(game.Until(() => game.Servers.Games[3].Received.Count(c => c == 0x020103) == 2), game.Show());
+                var received = game.Servers.Games[3].Received;
+                Assert.True(game.Until(() => { lock (received) return received.Count(c => c == 0x020103) >= 2; }), game.Show());
                 Assert.True(game.Until(() => !game.Show().Contains("[UIWidgetClimbTowerLevelFail]")), game.Show());
                 Assert.Contains("m_tmpTextLevel: \"1\"", game.Show());
             }

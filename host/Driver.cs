@@ -42,9 +42,10 @@ namespace ElmeTia.Host
                     case "toggle": return Toggle(rest);
                     case "tap": return Tap(rest);
                     case "android": return Android(rest);
+                    case "close": return CloseWindow(rest);
                     case "wait": Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); return "";
                     case "quit": Running = false; Engine.Broadcast("OnApplicationQuit"); return "bye";
-                    default: return "unknown command: " + parts[0] + " (show, click, type, toggle, tap, android, wait, quit)";
+                    default: return "unknown command: " + parts[0] + " (show, click, type, toggle, tap, android, close, wait, quit)";
                 }
             }
             catch (Exception e) when (e is FormatException || e is ArgumentException)
@@ -293,6 +294,16 @@ namespace ElmeTia.Host
             Input.PointerUp(screen);
             Frame();
             return "tapped " + name;
+        }
+
+        /// <summary>The close button of a window (wired in its prefab, which is not written): the window closes.</summary>
+        public string CloseWindow(string name)
+        {
+            UIPanel panel = UIManager.Instance.GetUI(name);
+            if (!(panel is UIWindow) || !panel.IsOpen) return "no such window open: " + name;
+            panel.Close();
+            Frame();
+            return "closed " + name;
         }
 
         public string Android(string rest)

@@ -31,7 +31,7 @@ namespace ElmeTia.Host
             }) { IsBackground = true }.Start();
 
             Boot.Scene();
-            Console.WriteLine("host: started; commands: show, click <path|name>, type <path> <text>, toggle <path> on|off, tap <name>, android <method> <arg>, wait <s>, quit");
+            Console.WriteLine("host: started; commands: show, click <path|name>, type <path> <text>, toggle <path> on|off, tap <name>, android <method> <arg>, close <window>, wait <s>, quit");
             while (driver.Running)
             {
                 driver.Frame();

@@ -337,8 +337,18 @@ namespace UnityEngine
             {
                 if (!IsSerialized(f) && f.Name != "m_enabled") continue;
                 if (f.Name == "m_name") continue;
+                // As in Unity, a field of a type that is not serialized keeps what the copy's own
+                // constructor gave it (an event object, say, is not shared with the original).
+                if (!SerializedType(f.FieldType)) continue;
                 f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
             }
+        }
+
+        private static bool SerializedType(Type t)
+        {
+            if (t.IsArray) return SerializedType(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return SerializedType(t.GetGenericArguments()[0]);
+            return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || typeof(Events.UnityEventBase).IsAssignableFrom(t) || (t.IsClass && t.IsSerializable);
         }
 
         private static object CopyValue(object v, Dictionary<Object, Object> map, int depth)

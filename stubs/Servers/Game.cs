@@ -190,7 +190,7 @@ namespace ElmeTia.Servers
                     ToTable(r, s.Table, 0x020004, catchMsg);
                 }
                 ToTable(r, s.Table, 0x020007, new elmetia.s2c.ChangeUserScore { chairID = s.Chair, score = s.Player.Score });
-                c.Send(0x01FF01, new gameServer.misc.s2c.UserScore { userID = s.Player.UserID, score = s.Player.Score, insure = s.Player.Insure, present = s.Player.Present });
+                c.Send(0x01FF01, UserScoreOf(s.Player));
             });
 
             room.On(0x020006, (c, data) =>
@@ -238,7 +238,7 @@ namespace ElmeTia.Servers
                 });
                 Seat s = SeatOf(c);
                 if (ok && s != null && s.Chair != 0xffff) ToTable(r, s.Table, 0x020007, new elmetia.s2c.ChangeUserScore { chairID = s.Chair, score = p.Score });
-                if (ok) c.Send(0x01FF01, new gameServer.misc.s2c.UserScore { userID = p.UserID, score = p.Score, insure = p.Insure, present = p.Present });
+                if (ok) c.Send(0x01FF01, UserScoreOf(p));
             });
 
             // Gifts: the items, and one bought and sent to a chair.
@@ -293,13 +293,19 @@ namespace ElmeTia.Servers
         public readonly Dictionary<int, int> Gifts = new Dictionary<int, int> { { 1, 100 }, { 2, 500 }, { 3, 1000 }, { 4, 5000 } };
         private static readonly string[] Phrases = { "大家好！", "快点吧，等得花都谢了", "又打中了，哈哈", "运气真好", "再见了" };
 
+        /// <summary>The score push (0x01FF01) of a player.</summary>
+        private static gameServer.misc.s2c.UserScore UserScoreOf(Player p)
+        {
+            return new gameServer.misc.s2c.UserScore { userID = p.UserID, score = p.Score, insure = p.Insure, present = p.Present };
+        }
+
         /// <summary>A change made on the login server (the safe box, say) reaches the rooms the player sits in.</summary>
         private void PushScoreToRooms(Player p)
         {
             foreach (Room r in Rooms.Values)
                 foreach (Seat s in r.Seats.Where(x => x.Player == p && x.Chair != 0xffff).ToList())
                 {
-                    s.Conn.Send(0x01FF01, new gameServer.misc.s2c.UserScore { userID = p.UserID, score = p.Score, insure = p.Insure, present = p.Present });
+                    s.Conn.Send(0x01FF01, UserScoreOf(p));
                     if (r.NodeID != TowerNode) ToTable(r, s.Table, 0x020007, new elmetia.s2c.ChangeUserScore { chairID = s.Chair, score = p.Score });
                 }
         }

@@ -93,7 +93,7 @@ namespace ElmeTia.Servers
                     c.Send(0x020106, new tower.s2c.CatchMonster { chairID = s.Chair, monster = new tower.s2c.Monster { monsterKindID = m.Kind, monsterID = m.ID, pathID = m.Path }, score = pay, multi = m.Multi });
                 }
                 c.Send(0x020108, new tower.s2c.ChangeUserScore { chairID = s.Chair, score = s.Player.Score });
-                c.Send(0x01FF01, new gameServer.misc.s2c.UserScore { userID = s.Player.UserID, score = s.Player.Score, insure = s.Player.Insure, present = s.Player.Present });
+                c.Send(0x01FF01, UserScoreOf(s.Player));
                 c.Send(0x010602, new TowerPoolInfo { score = PoolScore });
                 if (run.Catches >= run.Target) FinishLevel(r, s, run, true);
             });
@@ -111,7 +111,7 @@ namespace ElmeTia.Servers
             {
                 s.Player.Score += (long)(t.score * multi + 0.5f);
                 if (run.SceneID == s.Player.TowerScene && s.Player.TowerScene < TowerLevels) s.Player.TowerScene++;
-                s.Conn.Send(0x01FF01, new gameServer.misc.s2c.UserScore { userID = s.Player.UserID, score = s.Player.Score, insure = s.Player.Insure, present = s.Player.Present });
+                s.Conn.Send(0x01FF01, UserScoreOf(s.Player));
             }
             s.Conn.Send(0x020102, new tower.s2c.FinalCalc { result = won ? 1 : 0, score = won ? t.score : 0, multi = multi, memberOrder = s.Player.MemberOrder, sceneID = run.SceneID, useTime = TowerSeconds - (int)Math.Max(0, (run.Until - DateTime.Now).TotalSeconds) });
         }

@@ -14,7 +14,6 @@ namespace SysaRix.EG_Unity.UI
     public class UIManager : Singleton<UIManager>
     {
         private readonly Dictionary<string, UIPanel> m_panels = new Dictionary<string, UIPanel>();
-        private string m_curPageName;
         private readonly HashSet<string> m_dycPanels = new HashSet<string>();
 
         public UIPage OpenPage(string path, object arg = null)
@@ -30,7 +29,6 @@ namespace SysaRix.EG_Unity.UI
         {
             UIPanel panel = Find(path);
             if (null == panel) return;
-            if (m_curPageName == panel.name) m_curPageName = null;
             panel.Close(arg);
         }
 
@@ -45,7 +43,6 @@ namespace SysaRix.EG_Unity.UI
             {
                 if (null != panel && panel.IsOpen && panel.name != newName && !m_dycPanels.Contains(panel.name)) panel.Close(arg);
             }
-            m_curPageName = newName;
         }
 
         public UIWindow OpenWindow(string path, object arg = null)
@@ -106,7 +103,6 @@ namespace SysaRix.EG_Unity.UI
             }
             m_panels.Clear();
             m_dycPanels.Clear();
-            m_curPageName = null;
         }
 
         private UIPanel Find(string pathOrName)

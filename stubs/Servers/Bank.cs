@@ -6,8 +6,8 @@ namespace ElmeTia.Servers
 {
     public partial class ServerHost
     {
-        /// <summary>Coins given for one gift coin.</summary>
-        public int PresentRate = 10;
+        /// <summary>Coins given for one gift coin: the rate the game shows.</summary>
+        public long PresentRate = ElmeTia.ClientServices.GlobalConfigDataManager.PresentToScore;
 
         partial void RegisterBank()
         {

@@ -87,6 +87,8 @@ namespace ElmeTia.Servers
                     string key = req.awardType + ":" + req.memberOrder;
                     p.ClaimsToday[key] = (p.ClaimsToday.TryGetValue(key, out int n) ? n : 0) + 1;
                     p.Score += pay;
+                    // The new total first, so the window's refresh on the reply sees it.
+                    PushScore(p);
                 }
                 c.Send(0x000402, new DoVipScoreAward
                 {
@@ -97,7 +99,6 @@ namespace ElmeTia.Servers
                     awardType = req.awardType,
                     memberOrder = req.memberOrder,
                 });
-                if (why == null) PushScore(p);
             });
 
             Login.On(0x000413, (c, data) => c.Send(0x000413, Signs));

@@ -7,7 +7,7 @@ namespace ElmeTia.Tests
     public class SafeBoxTests
     {
         [Fact]
-        public void ADepositMovesCoinsIntoTheBoxAndAnOverdrawShowsTheNoticeAndChangesNothing()
+        public void ADepositMovesCoinsIntoTheBoxAnOverdrawChangesNothingAndGiftCoinsExchangeAtTheShownRate()
         {
             using (GameSession game = new GameSession())
             {
@@ -31,6 +31,17 @@ namespace ElmeTia.Tests
                 Assert.True(game.UntilShown("没有足够的金币"), game.Show());
                 Assert.Equal(1000, p.Insure);
                 Assert.Equal(coins - 5000, p.Score);
+
+                // The gift coins exchange at the rate the window shows; with none left it is refused.
+                game.Do("close UIWndSafeBox");
+                game.Do("click BtnExchangeScoreCoin");
+                Assert.True(game.UntilShown("TextScoreCoin: \"10000\""), game.Show());
+                game.Do("click BtnExchange");
+                Assert.True(game.UntilShown("VScoreBar/TextCoin: \"" + (coins + 5000) + "\""), game.Show());
+                Assert.Equal(0, p.Present);
+                game.Do("click BtnExchange");
+                Assert.True(game.UntilShown("请求失败"), game.Show());
+                Assert.Equal(coins + 5000, p.Score);
             }
         }
     }

@@ -52,6 +52,11 @@ namespace ElmeTia.Servers
             new Product { ID = 103, Name = "超值礼包", Price = 50, Gold = 90000, LimitTimes = 2, IsRecommend = true },
         };
         public readonly List<PayOrder> Orders = new List<PayOrder>();
+        /// <summary>
+        /// Only a test sets this, beside the billing stand-in's own switch: /paid then grants the
+        /// order. No start, setting or console command sets it; an order stays unpaid.
+        /// </summary>
+        public bool PaysForTest;
 
         partial void RegisterStore()
         {
@@ -105,10 +110,12 @@ namespace ElmeTia.Servers
             };
 
             // The billing service's word that an order was paid: the product is granted and pushed.
+            // Billing answers unpaid; only a test that has switched PaysForTest on gets an order paid.
             PostHandlers["/paid"] = form =>
             {
                 PayOrder order = Orders.FirstOrDefault(o => o.ID == Form(form).Get("orderID"));
                 if (order == null || order.Paid) return "unknown or already paid";
+                if (!PaysForTest) return "unpaid";
                 order.Paid = true;
                 Player p = order.Player;
                 Product pr = order.Product;

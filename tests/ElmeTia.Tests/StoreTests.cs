@@ -25,7 +25,16 @@ namespace ElmeTia.Tests
                 Assert.Equal(before, p.Score);
                 Assert.Empty(p.Bought);
 
+                // The order's notify address, posted from the Java side, gets nothing paid.
+                string paid = "http://127.0.0.1:" + game.Servers.HttpPort + "/paid";
+                game.Do("android AndroidCall_UseHttpPostWithJson {\"url\":\"" + paid + "\",\"orderID\":\"" + game.Servers.Orders.Last().ID + "\"}");
+                var java = (System.Collections.IList)game.GetStatic("com.unity3d.player.UnityPlayerActivity", "HttpPostData");
+                Assert.True(game.Until(() => java.Count == 1), game.Show());
+                Assert.Equal("unpaid", java[0]);
+                Assert.Equal(before, p.Score);
+
                 game.SetStatic("com.unity3d.player.UnityPlayerActivity", "PaysForTest", true);
+                game.Servers.PaysForTest = true;
                 game.Do("click BtnFirstPay");
                 game.Do("click BtnBuy");
                 Assert.True(game.UntilShown("[UIwidgetGetItems]"), game.Show());

@@ -147,7 +147,10 @@ namespace UnityEngine
             foreach (Component c in m_components.ToArray())
             {
                 MethodInfo mi = Engine.FindMethod(c.GetType(), method, arg == null ? 0 : 1);
-                if (mi != null) mi.Invoke(c, arg == null && mi.GetParameters().Length == 0 ? null : new[] { arg });
+                if (mi == null) continue;
+                // As Unity does, a handler's exception is logged and the game goes on.
+                try { mi.Invoke(c, arg == null && mi.GetParameters().Length == 0 ? null : new[] { arg }); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             }
         }
 

@@ -25,7 +25,8 @@ namespace ElmeTia.Servers
         private static FarmConfig MakeFarmConfig()
         {
             FarmConfig c = new FarmConfig { sealBasePrice = 10 };
-            string[] names = { "小兔", "小鸡", "蜗牛", "蜜蜂", "浣熊", "小猪" };
+            // Named after the client's art for each id (FarmGameConfig, the basic game's monster kinds).
+            string[] names = { "蜗牛", "蜜蜂", "小鸡", "小兔", "大蜜蜂", "大公鸡" };
             for (int i = 1; i <= names.Length; i++)
                 c.mList.Add(new Monster { id = i, name = names[i - 1], baseWeight = 10 * i, maxWeight = 10 * i + 50, buyVip = 0, price = 500 * i });
             c.feedList.Add(new FeedItem { itemID = 1, addExp = 5, addWeight = 2, minNum = 1 });
@@ -131,7 +132,8 @@ namespace ElmeTia.Servers
                 var reply = new FeedMonster { code = why == null ? FeedMonster.RetCode.RC_OK : FeedMonster.RetCode.RC_ERROR, msg = why ?? "", holeID = req.holeID, monsterID = req.monsterID };
                 if (why == null)
                 {
-                    p.Items[req.itemID] = have - req.itemNum;
+                    // The feed used is pushed as a change (0x000902), which the feed bar follows.
+                    GiveItems(p, new Dictionary<int, int> { { req.itemID, -req.itemNum } });
                     reply.addWeight = item.addWeight * req.itemNum;
                     reply.addExp = item.addExp * req.itemNum;
                     m.weight += reply.addWeight;

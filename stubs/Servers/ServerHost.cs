@@ -275,7 +275,7 @@ namespace ElmeTia.Servers
             p.LoginConn.Send(0x000901, list);
         }
 
-        /// <summary>Gives items and pushes them as added (0x000902).</summary>
+        /// <summary>Gives items (a negative count takes them) and pushes the change (0x000902).</summary>
         public void GiveItems(Player p, Dictionary<int, int> items)
         {
             var added = new loginServer.item.s2c.AddUserItem();

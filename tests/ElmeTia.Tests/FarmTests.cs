@@ -7,7 +7,7 @@ namespace ElmeTia.Tests
     public class FarmTests
     {
         [Fact]
-        public void BuyingIntoAnEmptyHolePutsTheCreatureThereAndFeedingRaisesItsWeight()
+        public void BuyingIntoAnEmptyHolePutsTheCreatureThereAndFeedingRaisesItsWeightAndLowersTheFeedShown()
         {
             using (GameSession game = new GameSession())
             {
@@ -36,6 +36,10 @@ namespace ElmeTia.Tests
                 Assert.True(game.Until(() => p.Creatures.Single().weight > kind.baseWeight), game.Show());
                 Assert.Equal(kind.baseWeight + 2 * feed.addWeight, p.Creatures.Single().weight);
                 Assert.Equal(20 - 2, p.Items[feed.itemID]);
+                // The picker closes and the feed bar shows what is left.
+                Assert.True(game.UntilShown("Feed1/m_tmpuNum: \"<sprite=1><sprite=8>\""), game.Show());
+                Assert.True(game.Until(() => !game.Show().Contains("[UIWndFeedItemNumSelect]")), game.Show());
+                Assert.DoesNotContain("[Exception]", game.Log);
             }
         }
     }

@@ -20,7 +20,8 @@ namespace ElmeTia.Servers
             Login.On(0x000600, (c, data) =>
             {
                 var req = data.NDeserialize<loginServer.account.c2s.ChangeFaceID>();
-                bool ok = req.faceID >= 1 && req.faceID <= 12;
+                // The heads the game offers (GlobalConfigDataManager's head images 1..20).
+                bool ok = req.faceID >= 1 && req.faceID <= 20;
                 if (ok) c.Player.FaceID = req.faceID;
                 c.Send(0x000600, new loginServer.account.s2c.ChangeFaceID { code = ok ? loginServer.account.s2c.ChangeFaceID.RetCode.RC_OK : loginServer.account.s2c.ChangeFaceID.RetCode.RC_ERROR });
             });

@@ -160,8 +160,8 @@ namespace UnityEngine
 
         private static object ViewValue(JsonElement v, Type t, GameObject go)
         {
-            if (t == typeof(GameObject)) { Transform c = go.transform.Find(v.GetString()); return c?.gameObject; }
-            if (typeof(Component).IsAssignableFrom(t)) { Transform c = go.transform.Find(v.GetString()); return c?.gameObject.GetComponent(t); }
+            if (t == typeof(GameObject)) { Transform c = FindFrom(go.transform, v.GetString()); return c?.gameObject; }
+            if (typeof(Component).IsAssignableFrom(t)) { Transform c = FindFrom(go.transform, v.GetString()); return c?.gameObject.GetComponent(t); }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 IList list = (IList)Activator.CreateInstance(t);
@@ -189,6 +189,13 @@ namespace UnityEngine
             }
             if (t.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString()) : Enum.ToObject(t, v.GetInt64());
             return JsonSerializer.Deserialize(v.GetRawText(), t);
+        }
+
+        /// <summary>An object of a view by its path from another; each leading "../" steps up to the parent (a sibling built before it).</summary>
+        private static Transform FindFrom(Transform from, string path)
+        {
+            for (; path.StartsWith("../") && from != null; path = path.Substring(3)) from = from.parent;
+            return from?.Find(path);
         }
 
         internal static IEnumerable<FieldInfo> AllFields(Type t)

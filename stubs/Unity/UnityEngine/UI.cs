@@ -185,15 +185,38 @@ namespace UnityEngine.UI
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         [SerializeField] internal bool m_IsOn;
         public ToggleEvent onValueChanged = new ToggleEvent();
-        public ToggleGroup group { get; set; }
+        [SerializeField] internal ToggleGroup m_Group;
+        public ToggleGroup group
+        {
+            get { return m_Group; }
+            set { m_Group?.m_Toggles.Remove(this); m_Group = value; if (value != null && isActiveAndEnabled) value.m_Toggles.Add(this); }
+        }
         public bool isOn
         {
             get { return m_IsOn; }
-            set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); }
+            set
+            {
+                if (m_IsOn == value) return;
+                m_IsOn = value;
+                // Turning one toggle of a group on turns the others off.
+                if (value && m_Group != null) m_Group.NotifyToggleOn(this);
+                onValueChanged.Invoke(value);
+            }
         }
+        protected override void OnEnable() { if (m_Group != null && !m_Group.m_Toggles.Contains(this)) m_Group.m_Toggles.Add(this); }
+        protected override void OnDisable() { m_Group?.m_Toggles.Remove(this); }
     }
 
-    public class ToggleGroup : UIBehaviour { public bool allowSwitchOff { get; set; } }
+    public class ToggleGroup : UIBehaviour
+    {
+        /// <summary>The group's enabled toggles (each registers itself).</summary>
+        internal readonly List<Toggle> m_Toggles = new List<Toggle>();
+        public bool allowSwitchOff { get; set; }
+        public void NotifyToggleOn(Toggle toggle)
+        {
+            foreach (Toggle t in m_Toggles.ToArray()) if (t != toggle) t.isOn = false;
+        }
+    }
 
     public class Slider : Selectable
     {

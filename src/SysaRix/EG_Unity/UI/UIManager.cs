@@ -85,11 +85,20 @@ namespace SysaRix.EG_Unity.UI
             return GetUI(path) as T;
         }
 
+        /// <summary>Windows closing the others as they open: not shown yet, so a window opened meanwhile leaves them.</summary>
+        private readonly List<UIWindow> m_opening = new List<UIWindow>();
+
+        /// <summary>Closes the windows open now; one that their OnClose opens stays.</summary>
         internal void CloseOtherWindows(UIWindow keep)
         {
-            foreach (UIPanel panel in m_panels.Values.ToList())
+            m_opening.Add(keep);
+            try
             {
-                if (panel is UIWindow && panel != keep && null != panel && panel.IsOpen) panel.Close();
+                foreach (UIPanel panel in m_panels.Values.Where(p => p is UIWindow && null != p && p.IsOpen && !m_opening.Contains(p as UIWindow)).ToList()) panel.Close();
+            }
+            finally
+            {
+                m_opening.Remove(keep);
             }
         }
 

@@ -123,6 +123,8 @@ namespace SysaRix.EG_Unity.UI
             if (IsCloseOtherWnd)
             {
                 Singleton<UIManager>.Instance.CloseOtherWindows(this);
+                // A window that a closing one opened (from its OnClose) stays, under this one.
+                transform.SetAsLastSibling();
             }
         }
     }

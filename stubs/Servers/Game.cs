@@ -48,7 +48,7 @@ namespace ElmeTia.Servers
         private int m_nextMonsterID = 1;
         private Timer m_spawnTimer;
         /// <summary>Seconds between spawn waves; a new scene every so many waves.</summary>
-        public double WaveSeconds = 2;
+        public double WaveSeconds = 1;
         public int WavesPerScene = 15;
         private int m_waves;
 
@@ -59,7 +59,8 @@ namespace ElmeTia.Servers
 
         private void RegisterGame()
         {
-            m_spawnTimer = new Timer(_ => { lock (Link.StateLock) SpawnWave(); }, null, 1000, 1000);
+            int period = (int)(WaveSeconds * 1000);
+            m_spawnTimer = new Timer(_ => { lock (Link.StateLock) SpawnWave(); }, null, period, period);
             Commands["broadcast"] = text =>
             {
                 foreach (Room r in Rooms.Values)
@@ -160,6 +161,8 @@ namespace ElmeTia.Servers
                 {
                     c.Send(0x020006, new elmetia.s2c.ChangeBullet { chairID = o.Chair, bulletMultiple = o.Bet });
                     c.Send(0x020007, new elmetia.s2c.ChangeUserScore { chairID = o.Chair, score = o.Player.Score });
+                    // And the newcomer's bet to those already seated.
+                    o.Conn.Send(0x020006, new elmetia.s2c.ChangeBullet { chairID = s.Chair, bulletMultiple = s.Bet });
                 }
             });
 

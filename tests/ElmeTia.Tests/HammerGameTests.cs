@@ -62,7 +62,23 @@ namespace ElmeTia.Tests
         }
 
         [Fact]
-        public void AGiftToAnotherPlayersSeatCostsItsPriceAndReachesThatPlayer()
+        public void AQuickStartSeatsAtTheTypedTableOnlyOnceAndNextTableMovesOn()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.LoginAsGuest();
+                game.Do("type UIIF_Table 3");
+                game.Do("type UIIF_Chair 2");
+                game.Do("click UIBtn_QuickStartGame");
+                Assert.True(game.UntilShown("UITextRoomBoard: \"新手场 第3桌\""), game.Show());
+                game.Do("click m_btnGameMenu");
+                game.Do("click UIBtn_NextTable");
+                Assert.True(game.UntilShown("UITextRoomBoard: \"新手场 第0桌\""), game.Show());
+            }
+        }
+
+        [Fact]
+        public void ANewcomersBetShowsToThoseSeatedAndAGiftToTheirSeatCostsItsPriceAndReachesThem()
         {
             using (var servers = GameSession.StartServers())
             using (GameSession a = new GameSession(servers))
@@ -74,6 +90,8 @@ namespace ElmeTia.Tests
                 Assert.True(b.UntilShown("/m_uiUserName: \"游客1001\""), b.Show());
                 string seat = b.Show().Split('\n').First(l => l.Contains("/m_uiUserName: \"游客1001\"")).Trim().Split('/')[0];
                 long before = pb.Score;
+                // Those seated first see the newcomer's bet.
+                Assert.True(a.UntilShown("/m_uiHammerMult: \"1\""), a.Show());
 
                 b.Do("click " + seat + "/BtnOpenInfo");
                 Assert.True(b.UntilShown("Gift2/m_textScoreCoin: \"500\""), b.Show());

@@ -157,8 +157,10 @@ namespace ElmeTia.Module
         {
             Singleton<ModuleManager>.Instance.GetModule<RoomTableModule>().OnRsqSitDownEvent.AddListener(new Action<UserSitDown.RetCode>(this.OnWaitSitDown));
             // Seats at the table and chair quick start typed (GlobalConfig), or where the server puts
-            // the player when they are left unset.
+            // the player when they are left unset. The typed seat serves only that one quick start.
             Singleton<ModuleManager>.Instance.GetModule<RoomTableModule>().SitDown(GlobalConfig.TEST_Table, GlobalConfig.TEST_Chair);
+            GlobalConfig.TEST_Table = GlobalConfig.NullTableID;
+            GlobalConfig.TEST_Chair = GlobalConfig.NullChairID;
         }
     }
 }

@@ -13,6 +13,8 @@ namespace ElmeTia.Servers
     {
         /// <summary>The tower level the player may play (1 to start).</summary>
         public int TowerScene = 1;
+        /// <summary>Seconds the last level passed took.</summary>
+        public int TowerUseTime;
     }
 
     public class TowerRun
@@ -31,6 +33,15 @@ namespace ElmeTia.Servers
         public int TowerSeconds = 60;
         public long PoolScore = 100000;
         private readonly Dictionary<Seat, TowerRun> m_towerRuns = new Dictionary<Seat, TowerRun>();
+        /// <summary>Yesterday's ranking: today's as it stood at the last new day.</summary>
+        private readonly List<Item> m_towerYesterday = new List<Item>();
+
+        /// <summary>Today's ranking: the players by the level reached.</summary>
+        private List<Item> TowerToday()
+        {
+            return State.Players.OrderByDescending(p => p.TowerScene).ThenBy(p => p.UserID)
+                .Select(p => new Item { userID = p.UserID, sceneNum = p.TowerScene, lastUseTime = p.TowerUseTime, nickName = p.NickName, score = p.Score, memberOrder = p.MemberOrder, gameID = (int)p.GameID, faceID = p.FaceID }).ToList();
+        }
 
         public Tower TowerOf(int scene)
         {
@@ -55,10 +66,10 @@ namespace ElmeTia.Servers
             {
                 Player me = c.Player;
                 var ranking = new TowerRanking { mySceneNum = me.TowerScene, poolScore = PoolScore };
-                List<Player> order = State.Players.OrderByDescending(p => p.TowerScene).ThenBy(p => p.UserID).ToList();
-                foreach (Player p in order.Take(10))
-                    ranking.todayList.Add(new Item { userID = p.UserID, sceneNum = p.TowerScene, nickName = p.NickName, score = p.Score, memberOrder = p.MemberOrder, gameID = (int)p.GameID, faceID = p.FaceID });
-                ranking.myRanking = order.IndexOf(me) + 1;
+                List<Item> today = TowerToday();
+                ranking.todayList.AddRange(today.Take(10));
+                ranking.yesterdayList.AddRange(m_towerYesterday.Take(10));
+                ranking.myRanking = today.FindIndex(x => x.userID == me.UserID) + 1;
                 c.Send(0x010601, ranking);
             });
 
@@ -107,13 +118,16 @@ namespace ElmeTia.Servers
             r.Monsters.Remove(s.Table);
             Tower t = TowerOf(run.SceneID);
             float multi = 1f + 0.1f * s.Player.MemberOrder;
+            int useTime = TowerSeconds - (int)Math.Max(0, (run.Until - DateTime.Now).TotalSeconds);
             if (won)
             {
                 s.Player.Score += (long)(t.score * multi + 0.5f);
                 if (run.SceneID == s.Player.TowerScene && s.Player.TowerScene < TowerLevels) s.Player.TowerScene++;
-                s.Conn.Send(0x01FF01, UserScoreOf(s.Player));
+                s.Player.TowerUseTime = useTime;
             }
-            s.Conn.Send(0x020102, new tower.s2c.FinalCalc { result = won ? 1 : 0, score = won ? t.score : 0, multi = multi, memberOrder = s.Player.MemberOrder, sceneID = run.SceneID, useTime = TowerSeconds - (int)Math.Max(0, (run.Until - DateTime.Now).TotalSeconds) });
+            // The client adds the prize on FinalCalc; the total after it is the server's.
+            s.Conn.Send(0x020102, new tower.s2c.FinalCalc { result = won ? 1 : 0, score = won ? t.score : 0, multi = multi, memberOrder = s.Player.MemberOrder, sceneID = run.SceneID, useTime = useTime });
+            if (won) s.Conn.Send(0x01FF01, UserScoreOf(s.Player));
         }
 
         partial void StartTowerLevel(Room r, Seat s)
@@ -133,7 +147,10 @@ namespace ElmeTia.Servers
                 if (run == null || run.Over) continue;
                 if (DateTime.Now >= run.Until) { FinishLevel(r, s, run, false); continue; }
                 List<LiveMonster> list = MonstersOf(r, s.Table);
-                List<int> free = Enumerable.Range(1, Holes).Where(h => !list.Any(m => m.Path == h)).ToList();
+                // A new scene only once the last one's monsters have left (caught or out of time),
+                // as the client clears the map for each.
+                if (list.Count > 0) continue;
+                List<int> free = Enumerable.Range(1, Holes).ToList();
                 var wave = new tower.s2c.SwitchScene { sceneID = run.SceneID, maxLiveTime = 6 };
                 for (int i = 0; i < Math.Min(3, free.Count); i++)
                 {

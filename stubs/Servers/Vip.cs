@@ -159,6 +159,8 @@ namespace ElmeTia.Servers
 
             Commands["newday"] = arg => WithPlayer(arg, p =>
             {
+                m_towerYesterday.Clear();
+                m_towerYesterday.AddRange(TowerToday());
                 p.ClaimsToday.Clear();
                 p.SignedToday = false;
                 if (p.SignedDays == 0x7F) p.SignedDays = 0;

@@ -15,12 +15,11 @@ namespace ElmeTia.Tests
             Assert.True(game.UntilShown("[UIClimbTowerRoomPage]"), game.Show());
             Assert.True(game.UntilShown("Level1/m_image: image m_canEnter"), game.Show());
             game.Do("click " + Level1);
-            game.Do("click " + Level1);
             Assert.True(game.UntilShown("[UIWidgetClimbCountDown]"), game.Show());
         }
 
         [Fact]
-        public void ALevelWonMovesThePlayerToTheNextLevelOnTheLevelsPage()
+        public void ALevelWonPaysThePrizeOnceAndMovesThePlayerToTheNextLevelInTheLevelsAndRankings()
         {
             using (var servers = GameSession.StartServers())
             using (GameSession game = new GameSession(servers))
@@ -34,12 +33,16 @@ namespace ElmeTia.Tests
                     return p.TowerScene == 2;
                 }, 60), game.Show());
                 Assert.True(game.UntilShown("[UIWidgetClimbTowerLevelSuccess]"), game.Show());
+                // The prize is counted once: the page ends at the server's coins.
+                Assert.True(game.UntilShown("m_viewMPI/Score: \"" + p.Score + "\""), game.Show() + "\nserver: " + p.Score);
 
                 game.Do("click m_btnGameMenu");
                 game.Do("click UIBtn_Exit");
                 Assert.True(game.UntilShown("[UIClimbTowerRoomPage]"), game.Show());
                 Assert.True(game.UntilShown("Level2/m_image: image m_canEnter"), game.Show());
                 Assert.Contains("Level1/m_image: image m_passState", game.Show());
+                game.Do("click UIWidgetClimbTowerRankingListMicro/BtnOpen");
+                Assert.True(game.UntilShown("TodayList/Rank1/TextLevel: \"第2关\""), game.Show());
             }
         }
 

@@ -64,7 +64,12 @@ namespace UnityEngine
                     Type[] types;
                     try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
                     foreach (Type t in types)
-                        if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition && !s_types.ContainsKey(t.Name)) s_types[t.Name] = t;
+                        if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition)
+                        {
+                            // By its name, or by its full name where two share a name.
+                            if (!s_types.ContainsKey(t.Name)) s_types[t.Name] = t;
+                            s_types[t.FullName] = t;
+                        }
                 }
             }
             return name != null && s_types.TryGetValue(name, out Type found) ? found : null;

@@ -186,11 +186,7 @@ namespace UnityEngine.UI
         [SerializeField] internal bool m_IsOn;
         public ToggleEvent onValueChanged = new ToggleEvent();
         [SerializeField] internal ToggleGroup m_Group;
-        public ToggleGroup group
-        {
-            get { return m_Group; }
-            set { m_Group?.m_Toggles.Remove(this); m_Group = value; if (value != null && isActiveAndEnabled) value.m_Toggles.Add(this); }
-        }
+        public ToggleGroup group { get { return m_Group; } set { m_Group = value; } }
         public bool isOn
         {
             get { return m_IsOn; }

@@ -5,13 +5,16 @@ namespace ElmeTia.Farm {
 
         /// <summary>
         /// Assumes expList is sorted by ascending maxExp: the first entry whose maxExp exceeds exp
-        /// wins. Past the last entry, or with an empty list, level 1 is returned.
+        /// wins. Past the last entry the last entry's level is returned; with an empty list, level 1.
         /// </summary>
         static public int GetLvByExp(int exp, FarmConfig farmConfig) {
             for (int n = 0; n < farmConfig.expList.Count; n++) {
                 if (farmConfig.expList[n].maxExp > exp) {
                     return farmConfig.expList[n].level;
                 }
+            }
+            if (farmConfig.expList.Count > 0) {
+                return farmConfig.expList[farmConfig.expList.Count - 1].level;
             }
             return 1;
         }

@@ -245,6 +245,8 @@ namespace SysaRix.JalriVio.ABResource
             if (null != ab)
             {
                 DebugHelper.Log("UnloadAB act : {0}", abIDStr);
+                ab.Unload(isUnloadAllLoadedObjects);
+                RemoveABCache(abIDStr);
                 return true;
             }
             return false;
@@ -340,6 +342,7 @@ namespace SysaRix.JalriVio.ABResource
                 {
                     // Releases the loader's reference on its main bundle once loading completes.
                     UnloadAB(creater.AssetbundlePath);
+                    UnloadABAllDependenices(creater.AssetbundlePath);
                     m_progressingABAsyncLoader.RemoveAt(i);
                 }
             }

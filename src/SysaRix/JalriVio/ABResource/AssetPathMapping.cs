@@ -145,7 +145,7 @@ namespace SysaRix.JalriVio.ABResource {
                 {
                     int tmpStart = path.LastIndexOf('/');
                     tmpStart = tmpStart < 0 ? 0 : tmpStart + 1;
-                    int tmpEnd = path.IndexOf('.');
+                    int tmpEnd = path.LastIndexOf('.');
                     string fileName = path.Substring(tmpStart, tmpEnd - tmpStart);
                         // Add throws if two matching paths share the same file name.
                         dictMap.Add(fileName, path);

@@ -103,7 +103,7 @@ namespace SysaRix.EG_Unity.RecyclablePool
             if (recyclerObject == null)
             {
                 // 没有可用，则重新加载预制
-                DebugHelper.Log("<RecyclablePool>, InstanceViewFromPrefab, type: {0}, count: {1}", resPath, m_rootT.childCount);
+                DebugHelper.Log("<RecyclablePool>, InstanceViewFromPrefab, type: {0}, count: {1}", resPath, GetObjsCountInPool());
                 recyclerObject = InstanceViewFromPrefab(resPath, defaultPath);
             }
 

@@ -55,7 +55,7 @@ namespace SysaRix.EG_Core.Utils {
             // Exception that keeps only the message. The result is 32 lowercase hex characters.
             try
             {
-                var fileStream = File.Open(filePath, FileMode.Open);
+                var fileStream = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 MD5 md5 = new MD5CryptoServiceProvider();
                 byte[] retVal = md5.ComputeHash(fileStream);
                 fileStream.Close();

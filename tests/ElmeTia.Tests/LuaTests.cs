@@ -21,6 +21,12 @@ namespace ElmeTia.Tests
                 Assert.DoesNotContain("[UILuaPage]", game.Show());
                 Assert.Contains("UIExamplePage: OnClose", game.Log);
 
+                // A word reaches the script as a string, not as a name to look up.
+                game.Lua("CS.XLuaWay.UI.UIManagerLuaExtension.Instance:OpenPageCoroExtend('UI/Example/UIExamplePage', true, 'UI', 'UIExamplePage', 0, nil, 'seven')");
+                Assert.True(game.UntilShown("TextMessage: \"OnOpen seven\""), game.Show());
+                game.Do("android AndroidCall_ToReLogin x");
+                Assert.True(game.UntilShown("[UILoginPage]"), game.Show());
+
                 game.Lua("this is not Lua");
                 Assert.Contains("XLuaManager, Lua error", game.Log);
                 Assert.Contains("[UILoginPage]", game.Show());

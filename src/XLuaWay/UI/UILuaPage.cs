@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.Text;
 using SysaRix.EG_Core.Utils;
 using SysaRix.EG_Unity.UI;
 namespace XLuaWay.UI
@@ -33,7 +36,25 @@ namespace XLuaWay.UI
             }
             // Calls the global table named by luaName, not the full path. A null arg formats as
             // empty text, so Lua receives no argument.
-            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnOpen({1})", m_LuaName, arg));
+            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnOpen({1})", m_LuaName, ToLuaArg(arg)));
+        }
+        internal static string ToLuaArg(object arg)
+        {
+            if (arg == null) return "";
+            if (arg is bool) return (bool)arg ? "true" : "false";
+            if (arg is sbyte || arg is byte || arg is short || arg is ushort || arg is int || arg is uint
+                || arg is long || arg is ulong || arg is float || arg is double || arg is decimal)
+            {
+                return Convert.ToString(arg, CultureInfo.InvariantCulture);
+            }
+            var sb = new StringBuilder("\"");
+            foreach (char c in arg.ToString())
+            {
+                if (c == '\\' || c == '"') sb.Append('\\').Append(c);
+                else if (c < ' ' || c == (char)127) sb.Append('\\').Append(((int)c).ToString("D3", CultureInfo.InvariantCulture));
+                else sb.Append(c);
+            }
+            return sb.Append('"').ToString();
         }
         protected override void Init()
         {
@@ -47,7 +68,7 @@ namespace XLuaWay.UI
 
         protected override void OnClose(object arg = null)
         {
-            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnClose({1})", m_LuaName, arg));
+            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnClose({1})", m_LuaName, ToLuaArg(arg)));
             base.OnClose(arg);
         }
         #endregion

@@ -31,9 +31,9 @@ namespace XLuaWay.UI
             {
                 UILayer = m_selfUILayer;
             }
-            // The arg is inserted as text into a Lua chunk on the table named by luaName. A null
+            // The arg is inserted as a Lua literal into a Lua chunk on the table named by luaName. A null
             // arg becomes "Name.OnOpen()".
-            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnOpen({1})", m_LuaName, arg));
+            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnOpen({1})", m_LuaName, UILuaPage.ToLuaArg(arg)));
         }
         protected override void Init()
         {
@@ -47,7 +47,7 @@ namespace XLuaWay.UI
 
         protected override void OnClose(object arg = null)
         {
-            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnClose({1})", m_LuaName, arg));
+            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnClose({1})", m_LuaName, UILuaPage.ToLuaArg(arg)));
             base.OnClose(arg);
         }
         #endregion

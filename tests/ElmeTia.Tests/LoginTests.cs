@@ -21,6 +21,20 @@ namespace ElmeTia.Tests
         }
 
         [Fact]
+        public void ALoginLinkTheServerClosesIsSeenAtOnceAndItsBoxLeadsBackToLogin()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.LoginAsGuest();
+                game.Servers.Command("drop " + game.Servers.State.Players.Single().GameID);
+                // Well within the link's 20 s heartbeat: the closed socket itself is noticed.
+                Assert.True(game.UntilShown("已经失去了和服务器的连接，需要重新登录", 5f), game.Show());
+                game.Do("click BtnOK");
+                Assert.True(game.UntilShown("Btn_GuestLogin"), game.Show());
+            }
+        }
+
+        [Fact]
         public void WithTheAgreementUntickedNothingIsSent()
         {
             using (GameSession game = new GameSession())

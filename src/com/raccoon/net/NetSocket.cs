@@ -130,16 +130,28 @@ namespace com.raccoon.net
             //连接服务器
             int portString = serveinfo.port;
             IPAddress ipAddressString = null;
-            if (serveinfo.isDomain)
+            try
             {
-                //如果是域名需要解析IP地址
-                var result = System.Net.Dns.GetHostEntry(serveinfo.host);
-                ipAddressString = result.AddressList[0];
+                if (serveinfo.isDomain)
+                {
+                    //如果是域名需要解析IP地址
+                    var result = System.Net.Dns.GetHostEntry(serveinfo.host);
+                    ipAddressString = result.AddressList[0];
+                }
+                else
+                {
+                    //如果是IP地址转为IP格式
+                    ipAddressString = IPAddress.Parse(serveinfo.host);
+                }
             }
-            else
+            catch (Exception e)
             {
-                //如果是IP地址转为IP格式
-                ipAddressString = IPAddress.Parse(serveinfo.host);
+                Debug.LogException(e);
+                if (lisitner != null)
+                {
+                    lisitner.OnSocketConnectTimout(this);
+                }
+                return;
             }
 
             string mIpv6Str = "";
@@ -335,6 +347,11 @@ namespace com.raccoon.net
                         if (receiveSorketDataThreadWork == true)
                         {
                             len = clientSocket.Available;
+                            if (len == 0)
+                            {
+                                clientSocket.Close();
+                                return;
+                            }
                         }
                         if (len > 0)
                         {

@@ -12,10 +12,7 @@ namespace ElmeTia.ClientServices
         /// </summary>
         public void Init(string ip, int port, bool isDomain)
         {
-            OnConnectSuccessEvent.Clear();
-            OnDisConnectEvent.Clear();
-            OnConnectTimeOutEvent.Clear();
-
+            Clear();
             m_netManager = new NetManager();
             // Send and receive buffers are 64 KB each (1024 * 64 = 65536 bytes).
             m_netManager.Init(ip, port, isDomain, 1024 * 64, 1024 * 64, "$GameServer");

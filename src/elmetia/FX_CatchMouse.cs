@@ -51,6 +51,7 @@ namespace ElmeTia
             {
                 ViewFactory.ReleaseView(UIView);
             }
+            UIView = null;
         }
 
         public void Dispose()

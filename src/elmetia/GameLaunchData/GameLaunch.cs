@@ -432,9 +432,16 @@ namespace ElmeTia.GameLaunchData
                 yield return new WaitForEndOfFrame();
 
                 //
+                string expectedMD5 = m_serverResVerInfo.ABsDict[m_NeedDownloadFiles[index]].MD5;
                 yield return HttpDownloadCoro(fileURL, (bytes) =>
                 {
                     FileUtils.SaveFile(localFilePath, bytes); //写完文件
+                    if (MD5Utils.GetFileMD5(localFilePath) != expectedMD5)
+                    {
+                        File.Delete(localFilePath);
+                        NotifyStopLaunchFlow("下载资源文件失败，请检查网络连接后重试");
+                        return;
+                    }
                     LaunchProgressData.AddDownloadedSizeByByteL(bytes.Length);
                 });
 

@@ -63,14 +63,15 @@ namespace ElmeTia
 
         /// <summary>
         /// This field is static, so it outlives this component. Init keeps the larger of this
-        /// stored value and the one passed in. For example, stored 50 and Init(…, 10) starts at 50.
+        /// stored value and the one passed in, starting no higher than maxBullet. For example, stored
+        /// 50 and Init(…, 10) starts at 50.
         /// </summary>
         private static int m_lastBulletMultiple = -1;
 
         public void Init(int emplacementID, int bulletMultiple)
         {
             m_lastBulletMultiple = bulletMultiple >= m_lastBulletMultiple ? bulletMultiple : m_lastBulletMultiple;
-            m_HMMainGamePlayerHandler.Init(emplacementID, m_lastBulletMultiple, Singleton<GameplayBasicGame>.Instance);
+            m_HMMainGamePlayerHandler.Init(emplacementID, Mathf.Min(m_lastBulletMultiple, Singleton<GameplayBasicGame>.Instance.GameConfig.maxBullet), Singleton<GameplayBasicGame>.Instance);
             m_HMMainGamePlayerHandler.OnHitMonsterEvent.AddListener(HitMonsterInClient);
         }
 
@@ -137,7 +138,7 @@ namespace ElmeTia
             // The step is never larger than the leading power of ten. For example, 200 drops by
             // 100 to 100, while 100 drops by 10 to 90, so going down from an exact power of ten
             // uses the finer step.
-            m_HMMainGamePlayerHandler.BulletMultiple -= mult;
+            m_HMMainGamePlayerHandler.BulletMultiple = Mathf.Max(m_HMMainGamePlayerHandler.BulletMultiple - mult, Singleton<GameplayBasicGame>.Instance.GameConfig.minBullet);
             //协议
             elmetia.c2s.ChangeBullet changeBullet = new elmetia.c2s.ChangeBullet() { emplacementID = m_HMMainGamePlayerHandler.EmplacementID, bulletMultiple = m_HMMainGamePlayerHandler.BulletMultiple };
             Singleton<GameServerOnlineManager>.Instance.Send(ProtocolChangeBullet, PBSerializer.NSerialize(changeBullet));
@@ -154,7 +155,7 @@ namespace ElmeTia
                 return false;
 
             int mult = GetBigBulletMultStep(m_HMMainGamePlayerHandler.BulletMultiple);
-            m_HMMainGamePlayerHandler.BulletMultiple += mult;
+            m_HMMainGamePlayerHandler.BulletMultiple = Mathf.Min(m_HMMainGamePlayerHandler.BulletMultiple + mult, Singleton<GameplayBasicGame>.Instance.GameConfig.maxBullet);
 
 
             elmetia.c2s.ChangeBullet changeBullet = new elmetia.c2s.ChangeBullet() { emplacementID = m_HMMainGamePlayerHandler.EmplacementID, bulletMultiple = m_HMMainGamePlayerHandler.BulletMultiple };

@@ -49,9 +49,9 @@ namespace ElmeTia.Module
 
 		public void EnterRoom(global::loginServer.server.s2c.NodeList.NodeItem.ServerItem serverItem)
 		{
-			// Re-entering the same server drops its current connection first, so the state checks
-			// below start from a fresh connection attempt.
-			if (m_curServerItem == serverItem)
+			// Entering again, the same server or another, drops the current connection first, so the
+			// state checks below start from a fresh connection attempt.
+			if (m_curServerItem != null)
 			{
 				CloseConnectRoom();
 			}

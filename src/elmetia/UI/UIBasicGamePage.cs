@@ -56,7 +56,7 @@ namespace ElmeTia.UI
             // Seat offsets 1..4 from the main chair go to views 2, 3, 0, 1 in that order; views 0
             // and 1 count as one side and 2 and 3 as the other in CheckChairUILeftOrRight.
             int[] ViewIndexIndex = new int[] { 2, 3, 0, 1 };
-            // Always adds four entries, so with fewer than four other views some indices point
+            // Adds up to four entries, so with fewer than four other views some indices point
             // past the list; GetViewUGIByChairID filters those out.
             for (int i = 1; i <= 4; i++)
             {
@@ -65,9 +65,10 @@ namespace ElmeTia.UI
                 // = 4 gives 3.
                 _key = (RoomContextManager.Instance.MainUserInfo.chairID + i) % (m_otherViewUserGameInfos.Count + 1);
                 _key = (_key == 0) ? m_otherViewUserGameInfos.Count + 1 : _key;
-                // Dictionary.Add throws on a duplicate key, so two offsets must never wrap to the
-                // same chair or to the main chair.
-                m_chairID2ViewIndex.Add(_key, ViewIndexIndex[i-1]);
+                // Dictionary.Add throws on a duplicate key, so an offset that wraps to the main
+                // chair or an already mapped chair is skipped.
+                if (!m_chairID2ViewIndex.ContainsKey(_key))
+                    m_chairID2ViewIndex.Add(_key, ViewIndexIndex[i-1]);
             }
         }
 

@@ -99,7 +99,7 @@ namespace ElmeTia.UI
 		private void OnRecordDrag(float y)
 		{
 			// Short lists keep the rows from the initial build and skip recycling.
-			if (datas.Count <= RealItemCount + 2) return;
+			if (datas.Count <= RealItemCount) return;
 		    if (isDragIng) return;
 			isDragIng = true;
             
@@ -180,6 +180,7 @@ namespace ElmeTia.UI
 		    foreach (var pair in datasAndIndex)
 		    {
 		        pair.Key.SetActive(false);
+		        HandleDisposeItemGO(pair.Key);
 		    }
 		    datasAndIndex.Clear();
 		}

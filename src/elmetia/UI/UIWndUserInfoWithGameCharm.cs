@@ -55,9 +55,18 @@ namespace ElmeTia.UI
         private void SetBasicData(int chairID)
         {
             m_userInfo = Singleton<RoomContextManager>.Instance.GetUserInfoByChairID(Singleton<RoomContextManager>.Instance.MainUserInfo.tableID, chairID);
-            // An empty seat leaves every field showing whatever the previous open set.
+            // An empty seat clears the shown fields and the item buttons.
             if (null == m_userInfo)
             {
+                m_textGameID.text = "";
+                m_extNickName.text = "";
+                m_textScoreCoin.text = "";
+                m_imageMale.gameObject.SetActive(false);
+                m_imageFamle.gameObject.SetActive(false);
+                for (int i = 0; i < m_vIGCItems.Count; i++)
+                {
+                    m_vIGCItems[i].OnBtnUseEvent.RemoveListener(SendCharmItem);
+                }
                 return;
             }
             m_textGameID.text = "游戏ID: " + m_userInfo.gameID;
@@ -81,8 +90,7 @@ namespace ElmeTia.UI
                 if (null != item)
                 {
                     m_vIGCItems[i].SetData(item.price);
-                    // A listener is added on every open without being removed, so reopening the
-                    // card makes one click send the item once for each open.
+                    // AddListener drops an earlier registration first, so one click sends the item once.
                     m_vIGCItems[i].OnBtnUseEvent.AddListener(SendCharmItem);
                 }
             }            

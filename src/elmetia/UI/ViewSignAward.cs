@@ -36,6 +36,15 @@ namespace ElmeTia.UI
             m_BtnCloseInfo.onClick.AddListener(OnBtnCloseInfo);
         }
 
+        private void OnDestroy()
+        {
+            if (null != m_saM)
+            {
+                m_saM.OnRsqAskSignConfigEvent.RemoveListener(OnAskSignConfig);
+                m_saM.OnRsqAskMySignInfoEvent.RemoveListener(OnAskMySignInfo);
+            }
+        }
+
         /// <summary>
         /// Each Show resets both wait flags before sending the requests, so a refresh waits for new
         /// replies instead of drawing stale data.
@@ -71,10 +80,10 @@ namespace ElmeTia.UI
 
             ShowContinuous();
 
-            m_vSAPBar.Show();
             // The progress bar stays hidden until both replies are in, because its Show reads the
             // same module data.
             m_vSAPBar.gameObject.SetActive(true);
+            m_vSAPBar.Show();
         }
 
         private void ShowContinuous()

@@ -126,10 +126,11 @@ namespace ElmeTia.UI
         }
         private void SetItem(int index, GameObject go)
         {
-            // Pages past the last configured level are skipped and not registered, leaving the
-            // instantiated object unconfigured.
+            // Pages past the last configured level are skipped and not registered, and the
+            // instantiated object is destroyed.
             if (index >= m_logicItems)
             {
+                Destroy(go);
                 return;
             }
             datasAndIndex[go] = index;

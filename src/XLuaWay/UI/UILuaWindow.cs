@@ -64,7 +64,7 @@ namespace XLuaWay.UI
             }
 
             //调用LUA的OnOpen
-            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnOpen({1})", m_LuaName, arg));
+            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnOpen({1})", m_LuaName, UILuaPage.ToLuaArg(arg)));
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace XLuaWay.UI
         protected override void OnClose(object arg = null)
         {
             //调用LUA的OnClose
-            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnClose({1})", m_LuaName, arg));
+            XLuaManager.Instance.SafeDoString(string.Format("{0}.OnClose({1})", m_LuaName, UILuaPage.ToLuaArg(arg)));
             // The script's OnClose runs before base.OnClose, while the window is still in its open
             // state.
             base.OnClose(arg);

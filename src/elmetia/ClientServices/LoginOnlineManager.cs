@@ -35,9 +35,7 @@ namespace ElmeTia.ClientServices
         /// </summary>
         public void Init()
         {
-            OnConnectSuccessEvent.Clear();
-            OnDisConnectEvent.Clear();
-            OnConnectTimeOutEvent.Clear();
+            Clear();
             m_netManager = new NetManager();
             m_netManager.Init(GlobalConfig.GetLoginServerIP(), GlobalConfig.LoginServerPort, GlobalConfig.IsDomain(), 0,
                               0, "$Login");

@@ -30,9 +30,7 @@ namespace ElmeTia.ClientServices
 		public void Init()
         {
 			m_sessionID = "";
-			OnConnectSuccessEvent.Clear();
-            OnDisConnectEvent.Clear();
-            OnConnectTimeOutEvent.Clear();
+			Clear();
             m_netManager = new NetManager();
             // Same host as the login link, but on the platform port.
             m_netManager.Init(GlobalConfig.GetLoginServerIP(), GlobalConfig.PlatformServerPort, GlobalConfig.IsDomain(), 196608,

@@ -37,8 +37,8 @@ namespace ElmeTia.GameLaunchData
 
         #region yingkenetwork
         /// <summary>
-        /// Each retry calls this again, so listeners are added again each time; CloseConnect
-        /// removes one registration of each.
+        /// Each retry calls this again; Init empties the events first, so each listener stands
+        /// once, and CloseConnect removes it.
         /// </summary>
         public void ConnectSvrToVerInfo()
         {

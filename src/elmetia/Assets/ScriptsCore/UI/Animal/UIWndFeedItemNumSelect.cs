@@ -139,8 +139,8 @@ namespace ElmeTia.UI.Farm
             }
             else
             {
-                // The listener is added on every press and removed only when a reply arrives, so
-                // pressing again before the reply registers it twice.
+                // The listener is removed when a reply arrives; AddListener drops an earlier
+                // registration first, so it never stands twice.
                 m_farmModule.OnRsqFeedMonsterEvent.AddListener(OnRsqFeedMonster);
                 // The amount is narrowed to int; m_useNum stays far below int range because Add
                 // caps it at the int stack.

@@ -31,8 +31,8 @@ namespace XLuaWay.UI
             {
                 UILayer = m_selfUILayer;
             }
-            // The arg is inserted as a Lua literal into a Lua chunk on the table named by luaName. A null
-            // arg becomes "Name.OnOpen()".
+            // The arg is inserted as a Lua literal into a Lua chunk on the table named by luaName.
+            // A null arg becomes "Name.OnOpen()".
             XLuaManager.Instance.SafeDoString(string.Format("{0}.OnOpen({1})", m_LuaName, UILuaPage.ToLuaArg(arg)));
         }
         protected override void Init()

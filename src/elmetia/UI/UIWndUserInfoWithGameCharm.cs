@@ -90,7 +90,8 @@ namespace ElmeTia.UI
                 if (null != item)
                 {
                     m_vIGCItems[i].SetData(item.price);
-                    // AddListener drops an earlier registration first, so one click sends the item once.
+                    // AddListener drops an earlier registration first, so one click sends the
+                    // item once.
                     m_vIGCItems[i].OnBtnUseEvent.AddListener(SendCharmItem);
                 }
             }            

@@ -7,5 +7,5 @@ function HotfixMain.Start()
     CS.XLuaWay.UI.UIManagerLuaExtension.Instance:OpenPageCoroExtend(
         'UI/Example/UIExamplePage', true, 'UI', 'UIExamplePage', 0,
         function(go) CS.UnityEngine.Debug.Log('example page opened: ' .. go.name) end,
-        "'hello from Lua'")
+        'hello from Lua')
 end

@@ -42,5 +42,24 @@ namespace ElmeTia.Tests
                 Assert.DoesNotContain("[Exception]", game.Log);
             }
         }
+
+        [Fact]
+        public void AFarmPastItsTopLevelOpensAtThatLevelWithItsHoles()
+        {
+            using (GameSession game = new GameSession())
+            {
+                game.LoginAsGuest();
+                Assert.True(game.UntilShown("[UIWndMailBox]"), game.Show());
+                Player p = game.Servers.State.Players.Single();
+                var top = game.Servers.Farm.expList.Last();
+                p.FarmExp = top.maxExp;
+                game.Do("click BtnFarm");
+                Assert.True(game.UntilShown("[UIFarmSelfPage]"), game.Show());
+                Assert.True(game.UntilShown("m_textLv: \"" + top.level + "\""), game.Show());
+                game.Do("tap FarmHole" + top.holeID.Last());
+                Assert.True(game.UntilShown("[UIWndBuyMonster]"), game.Show());
+                Assert.DoesNotContain("[Exception]", game.Log);
+            }
+        }
     }
 }

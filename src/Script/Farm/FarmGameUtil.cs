@@ -20,14 +20,17 @@ namespace ElmeTia.Farm {
         }
 
         /// <summary>
-        /// Same scan as GetLvByExp, but returns null instead of a level when exp reaches or passes
-        /// every maxExp.
+        /// Same scan as GetLvByExp, but returns the entry instead of its level; null only with an
+        /// empty list.
         /// </summary>
         static public Exp GetMessageExpByExp(int exp, FarmConfig farmConfig) {
             for (int n = 0; n < farmConfig.expList.Count; n++) {
                 if (farmConfig.expList[n].maxExp > exp) {
                     return farmConfig.expList[n];
                 }
+            }
+            if (farmConfig.expList.Count > 0) {
+                return farmConfig.expList[farmConfig.expList.Count - 1];
             }
             return null;
         }

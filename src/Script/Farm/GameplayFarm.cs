@@ -43,8 +43,8 @@ namespace ElmeTia.Farm {
             m_farmConfig = farmConfig;
         }
         /// <summary>
-        /// The exp entry's holeID list gives the open holes. If exp matches no entry, the map is
-        /// not initialised and the holes keep their previous state.
+        /// The exp entry's holeID list gives the open holes. With no exp entries the map is not
+        /// initialised and the holes keep their previous state.
         /// </summary>
         public void OpenFarm(bool isSelfFarm, loginServer.farm.s2c.Farm farm, List<UserMonster> userMonsters) {
             m_isSelfFarm = isSelfFarm;

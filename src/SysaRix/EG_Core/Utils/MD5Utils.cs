@@ -9,10 +9,9 @@ namespace SysaRix.EG_Core.Utils {
         public static string MD5Encrypt(string strText)
         {
             MD5 md5 = new MD5CryptoServiceProvider();
-            // The hash bytes are decoded as text with Encoding.Default, not as hex, so this result
-            // differs from GetMd5Str32 for the same input.
+            // The same 32-character lowercase hex digest as GetMd5Str32 for the same input.
             byte[] result = md5.ComputeHash(Encoding.Default.GetBytes(strText)); 
-            return Encoding.Default.GetString(result); 
+            return BitConverter.ToString(result).Replace("-", "").ToLower(); 
         }
         /// <summary>
         /// 字符串md5加密

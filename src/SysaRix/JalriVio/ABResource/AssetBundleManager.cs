@@ -225,13 +225,13 @@ namespace SysaRix.JalriVio.ABResource
         }
 
         /// <summary>
-        /// Drops one reference. Returns true only when this call takes the count to zero and the
-        /// bundle is in m_abCache.
+        /// Drops one reference. Returns true only when the count is then zero and the bundle was in
+        /// m_abCache, which it is unloaded from.
         /// </summary>
         private bool UnloadAB(string abIDStr, bool isUnloadAllLoadedObjects = false)
         {
-            // A count already at zero is left as it is, so repeated calls cannot go negative.
-            if (GetABRefenceCount(abIDStr) <= 0)
+            // A count already at zero stays at zero; the bundle is then unloaded if still cached.
+            if (GetABRefenceCount(abIDStr) <= 0 && !IsABLoaded(abIDStr))
             {
                 return false;
             }
